@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+using Entidades.Base;
+using BridaRia.Helpers;
+
+namespace BridaRia.Controllers
+{
+    public class CuentasController : ApiController
+    {
+        // GET api/<controller>
+        [HttpGet]
+        public List<Cuentas> GetValues()
+        {
+            try
+            {
+                Negocio.Base.Cuentas CuentasNoGe = new Negocio.Base.Cuentas();
+                List<Cuentas> objLstNotificacion = new List<Cuentas>();
+                objLstNotificacion = CuentasNoGe.GetCuentas();
+                if (objLstNotificacion != null)
+                    return objLstNotificacion;
+                var message = string.Format("No existen registros");
+                HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.NotFound);
+                response.Content = JsonContent.instance(message);
+                response.ReasonPhrase = "Not Found";
+                throw new HttpResponseException(response);
+            }
+            catch (Exception ex)
+            {
+                throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError)
+                {
+                    Content = JsonContent.instance(Utils.getMessage(ex)),
+                    ReasonPhrase = "Server Error"
+                });
+            }
+        }
+    }
+}

@@ -1,0 +1,135 @@
+using Entidades.Base;
+using BridaRia.Helpers;
+using Negocio.Base;
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+
+using System.Web.Http;
+
+namespace BridaRia.Controllers
+{
+    public class ListPrecioProductoController : ApiController
+    { // GET api/<controller>
+
+        [HttpGet()]
+        public List<Entidades.Base.ListaPrecioProducto> GetValues()
+        {
+            try
+            {
+                Negocio.Base.ListaPrecioProducto Listares = new Negocio.Base.ListaPrecioProducto();
+                List<Entidades.Base.ListaPrecioProducto> lst = new List<Entidades.Base.ListaPrecioProducto>();
+
+                lst = Listares.ListAll();
+                if (lst != null)
+                {
+                    return lst;
+
+                }
+                else
+                {
+                    var resp = new HttpResponseMessage(HttpStatusCode.NotFound);
+                    resp.Content = JsonContent.instance(string.Format("No existen registros"));
+                    resp.ReasonPhrase = "Not Found";
+                    throw new HttpResponseException(resp);
+                }
+
+            }
+            catch (Exception ex)
+            {
+                throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError)
+                {
+                    Content = JsonContent.instance(Utils.getMessage(ex)),
+                    ReasonPhrase = "Server Error"
+                });
+            }
+        }
+
+        [HttpGet()]
+        [Route("api/listaprecioproducto/{imei}")]
+        public HttpResponseMessage GetListasPorAlmacen(string imei)
+        {
+            HttpResponseMessage rsp = null;
+            string user = RequestContext.Principal.Identity.Name;
+            try
+            {
+                Entidades.Base.ParametroMobil parametro = new Negocio.Base.ParametroMobil().searchAllofDefault(imei);
+                Negocio.Base.ListaPrecioProducto Listares = new Negocio.Base.ListaPrecioProducto();
+                List<Entidades.Base.ListaPrecioProducto> lstP = new List<Entidades.Base.ListaPrecioProducto>();
+                List<Entidades.Base.ListaPrecioProducto> lstG = new List<Entidades.Base.ListaPrecioProducto>();
+                if (parametro.IdAlmacenP == parametro.IdAlmacenV)
+                {
+                    lstP = Listares.listAllByIdAlmacen(parametro.IdAlmacenP);
+                }
+                else
+                {
+
+                    lstP = Listares.listAllByIdAlmacen(parametro.IdAlmacenP);
+                    lstG = Listares.listAllByIdAlmacen(parametro.IdAlmacenV);
+                    if (lstG!=null)
+                    {
+                        lstP.AddRange(lstG);
+                    }
+
+                }
+
+                List<Entidades.Base.ListaPrecioProducto> lst = lstP;
+
+                if (lst != null)
+                {
+                    rsp = Request.CreateResponse(HttpStatusCode.OK, lst);
+
+                }
+                else
+                {
+                    rsp = Request.CreateResponse(HttpStatusCode.NotFound, "Lista de Precio no Encontrados.!");
+                }
+
+                return rsp;
+            }
+            catch (Exception ex)
+            {
+                throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError)
+                {
+                    Content = JsonContent.instance(Utils.getMessage(ex)),
+                    ReasonPhrase = "Server Error"
+                });
+            }
+        }
+
+        [HttpGet()]
+        [Route("api/productByIdproducto/{id}")]
+        public Entidades.Base.Product GetValue(string id)
+        {
+            try
+            {
+                Negocio.Base.Product product = new Negocio.Base.Product();
+                Entidades.Base.Product res = new Entidades.Base.Product();
+                res = product.SearchById(id);
+                if (res != null)
+                {
+                    return res;
+
+                }
+                else
+                {
+                    var resp = new HttpResponseMessage(HttpStatusCode.NotFound);
+                    resp.Content = JsonContent.instance(string.Format("No existen registros"));
+                    resp.ReasonPhrase = "Not Found";
+                    throw new HttpResponseException(resp);
+                }
+
+            }
+            catch (Exception ex)
+            {
+                throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError)
+                {
+                    Content = JsonContent.instance(Utils.getMessage(ex)),
+                    ReasonPhrase = "Server Error"
+                });
+            }
+        }
+}
+}

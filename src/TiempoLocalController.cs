@@ -1,0 +1,47 @@
+using Entidades.Base;
+using Entidades.Distribucion;
+using BridaRia.Helpers;
+using Negocio.Distribucion;
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace BridaRia.Controllers
+{
+    public class TiempoLocalController : ApiController
+    {
+        //Listado de descripciones TIEMPO LOCAL
+        [HttpGet]
+        public List<TiempoLocal> GetValues()
+        {
+            Negocio.Base.TiempoLocal objConn;
+            List<TiempoLocal> objMovimientos;
+            try
+            {
+                objConn = new Negocio.Base.TiempoLocal();
+                objMovimientos = new List<Entidades.Base.TiempoLocal>();
+                objMovimientos = objConn.GetTiemposLocal();
+                if (objMovimientos != null)
+                    return objMovimientos;
+                else
+                {
+                    var resp = new HttpResponseMessage(HttpStatusCode.NotFound);
+                    resp.Content = JsonContent.instance(string.Format("No existen registros"));
+                    resp.ReasonPhrase = "Not Found";
+                    throw new HttpResponseException(resp);
+                }
+            }
+            catch (Exception ex)
+            {
+                throw new HttpResponseException(
+                    new HttpResponseMessage(HttpStatusCode.InternalServerError)
+                    {
+                        Content = JsonContent.instance(Utils.getMessage(ex)),
+                        ReasonPhrase = "Server Error"
+                    });
+            }
+        }
+    }
+}

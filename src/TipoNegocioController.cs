@@ -1,0 +1,45 @@
+using BridaRia.Helpers;
+using BridaRia.Models;
+using Negocio.Distribucion;
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+namespace BridaRia.Controllers
+{
+    public class TipoNegocioController : ApiController
+    {
+
+        [HttpGet]
+        [Route("api/tiponegocio/list/")]
+        public List<Entidades.Distribucion.TipoNegocio> GetValues()
+        {
+            try
+            {
+                List<Entidades.Distribucion.TipoNegocio> _lista = new TipoNegocio().GetTiposNegocios();
+                if (_lista != null)
+                    return _lista;
+                else
+                {
+                    var resp = new HttpResponseMessage(HttpStatusCode.NotFound)
+                    {
+                        Content = JsonContent.instance(string.Format("No existen registros")),
+                        ReasonPhrase = "Not Found"
+                    };
+                    throw new HttpResponseException(resp);
+                }
+            }
+            catch (Exception ex)
+            {
+                var resp = new HttpResponseMessage(HttpStatusCode.InternalServerError)
+                {
+                    Content = JsonContent.instance(Utils.getMessage(ex)),
+                    ReasonPhrase = "Server Error"
+                };
+                throw new HttpResponseException(resp);
+            }
+        }
+    }
+}

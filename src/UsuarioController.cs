@@ -1,0 +1,140 @@
+using System;
+using System.Configuration;
+using System.Net;
+using System.Net.Http;
+using System.Web.Http;
+
+using Entidades;
+using Entidades.Base;
+using Entidades.Inventario;
+using BridaRia.Helpers;
+
+namespace BridaRia.Controllers
+{
+    public class UsuarioController : ApiController
+    {
+        [HttpPost()]
+        // POST api/<controller>
+        public HttpResponseMessage Post(Entidades.Inventario.Compra objCompra)
+        {
+            try
+            {
+                if (ModelState.IsValid)
+                {
+
+                    try
+                    {
+
+                        Negocio.Inventario.Compra ltr = new Negocio.Inventario.Compra();
+                        objCompra.StatusType = StatusType.Activo;
+                        ltr.Save(objCompra);
+                        var response = Request.CreateResponse(HttpStatusCode.Created, objCompra.IdCompra.ToString());
+
+                        response.Headers.Location = new Uri(Url.Link("DefaultApi", new { id = objCompra.IdCompra.ToString() }));
+                        return response;
+                    }
+                    catch (Exception)
+                    {
+                        var resp = new HttpResponseMessage(HttpStatusCode.BadRequest);
+                        resp.Content = JsonContent.instance(string.Format("Modelo no valido"));
+                        resp.ReasonPhrase = "Not Valid";
+                        throw new HttpResponseException(resp);
+                    }
+
+
+                }
+                else
+                {
+                    var resp = new HttpResponseMessage(HttpStatusCode.BadRequest);
+                    resp.Content = JsonContent.instance(string.Format("Modelo no valido"));
+                    resp.ReasonPhrase = "Not Valid";
+                    throw new HttpResponseException(resp);
+                }
+            }
+            catch (Exception ex)
+            {
+                throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
+                {
+                    Content = JsonContent.instance(ex.Message),
+                    ReasonPhrase = "Not Found"
+                });
+            }
+
+        }
+
+        [HttpGet()]
+        [Route("api/usuario/login/{usuario}/{password}")]
+        public HttpResponseMessage GetByUsuarioPassword(string usuario, string password)
+        {
+
+            HttpResponseMessage rsp = null;
+            try
+            {
+
+                User lst;
+                lst = new Negocio.Base.Usuario().Login(usuario, password);
+                if (lst != null)
+                {
+
+                    rsp = Request.CreateResponse(HttpStatusCode.OK, lst);
+
+                }
+                else
+                {
+                    rsp = new HttpResponseMessage(HttpStatusCode.NotFound);
+                    rsp.Content = JsonContent.instance(string.Format("No existen registros"));
+                    rsp.ReasonPhrase = "Not Found";
+                }
+
+                return rsp;
+            }
+            catch (Exception ex)
+            {
+                throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError)
+                {
+                    Content = JsonContent.instance(Utils.getMessage(ex)),
+                    ReasonPhrase = "Server Error"
+                });
+            }
+        }
+
+
+      
+        // POST api/<controller>
+        [HttpPost()]
+        [Route("api/login")]
+        public HttpResponseMessage PostLogin([FromBody]Entidades.Seguridad.Usuario user)
+        {
+          
+            if (ModelState.IsValid)
+            {
+                try
+                {
+                    Entidades.Seguridad.Usuario Users = user;
+
+                    if (Users != null && Users.idUsuario.Length > 0)
+                    {
+                        string txtTime = ConfigurationManager.AppSettings["SessionExpirationTime"];
+                        var response = Request.CreateResponse(HttpStatusCode.Created, Users.idUsuario.ToString());
+                        response.Headers.Add("X-Token",Encoder.encode64("SYTATRA-1-" + Users.idUsuario + "-" + DateTime.Now.AddMinutes(double.Parse(txtTime)).ToString("yyyy/MM/dd HH:mm:ss")));
+                        return response;
+                    }
+                    else
+                    {
+                        return new HttpResponseMessage(HttpStatusCode.NotFound);
+                    }
+
+                }
+                catch (Exception ex)
+                {
+                    throw ex;
+                }
+            }
+            else
+            {
+                return new HttpResponseMessage(HttpStatusCode.BadRequest);
+            }
+        }
+
+    }
+}
