@@ -32,7 +32,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(System.Net.HttpStatusCode.InternalServerError)

@@ -34,7 +34,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(System.Net.HttpStatusCode.InternalServerError)
@@ -69,7 +69,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)
@@ -104,7 +104,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)
@@ -139,7 +139,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)
@@ -174,7 +174,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(System.Net.HttpStatusCode.InternalServerError)
@@ -211,7 +211,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)

@@ -1,6 +1,5 @@
 using Entidades.Base;
 using BridaRia.Helpers;
-using BridaRia.Models;
 using System;
 using System.Net;
 using System.Net.Http;

@@ -1,6 +1,5 @@
 using Entidades.Base;
 using BridaRia.Helpers;
-using BridaRia.Models;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -32,7 +31,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(resp);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 var resp = new HttpResponseMessage(HttpStatusCode.InternalServerError)
                 {

@@ -1,7 +1,6 @@
 using Entidades.Base;
 using Entidades.Base.JsonObjects;
 using BridaRia.Helpers;
-using BridaRia.Models;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -125,7 +124,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(resp);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 var resp = new HttpResponseMessage(HttpStatusCode.InternalServerError)
                 {

@@ -1,4 +1,3 @@
-using BridaRia.Models;
 using Negocio.Base;
 using System;
 using System.Net;
@@ -32,7 +31,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(resp);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 var resp = new HttpResponseMessage(HttpStatusCode.InternalServerError)
                 {

@@ -25,7 +25,7 @@ namespace BridaRia.Controllers
                 response.ReasonPhrase = "Not Found";
                 throw new HttpResponseException(response);
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError)
                 {

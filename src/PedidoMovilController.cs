@@ -1,6 +1,4 @@
 using Entidades.Distribucion;
-using Entidades.GPS;
-using Entidades.Helpers;
 using BridaRia.Helpers;
 using Newtonsoft.Json;
 using Negocio.Base;

@@ -28,7 +28,7 @@ namespace BridaRia.Controllers
                 response.ReasonPhrase = "Not Found";
                 throw new HttpResponseException(response);
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError)
                 {
@@ -103,7 +103,7 @@ namespace BridaRia.Controllers
                 response.ReasonPhrase = "Not Found";
                 throw new HttpResponseException(response);
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError)
                 {
@@ -132,7 +132,7 @@ namespace BridaRia.Controllers
                 response.ReasonPhrase = "Not Found";
                 throw new HttpResponseException(response);
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.InternalServerError)
                 {

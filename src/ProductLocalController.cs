@@ -7,7 +7,6 @@ using System.Web.Http;
 
 using Entidades.Base;
 using Negocio.Base;
-using Negocio.Configuracion;
 using BridaRia.Helpers;
 using Newtonsoft.Json;
 
@@ -38,7 +37,7 @@ namespace BridaRia.Controllers
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)
@@ -75,7 +74,7 @@ namespace BridaRia.Controllers
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)

@@ -1,11 +1,9 @@
 using Entidades.Base;
 using Entidades.Distribucion;
-using Entidades.Helpers;
 using Entidades.Inventario;
 using BridaRia.Helpers;
 using Negocio;
 using Negocio.Base;
-using ReportsTelerik.Base;
 using System;
 using System.Net;
 using System.Net.Http;
@@ -15,7 +13,6 @@ using Telerik.Reporting;
 using Telerik.Reporting.Processing;
 using ReportsTelerik.Distribucion;
 using Newtonsoft.Json;
-using Entidades.GPS;
 
 namespace BridaRia.Controllers
 {

@@ -1,5 +1,4 @@
 using BridaRia.Helpers;
-using BridaRia.Models;
 using Negocio.Distribucion;
 using System;
 using System.Collections.Generic;
@@ -32,7 +31,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(resp);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 var resp = new HttpResponseMessage(HttpStatusCode.InternalServerError)
                 {

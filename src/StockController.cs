@@ -1,5 +1,4 @@
 using BridaRia.Helpers;
-using BridaRia.Models;
 using Negocio.Distribucion;
 using System;
 using System.Collections.Generic;
