@@ -1,0 +1,4 @@
+namespace Entidades
+{
+    public enum StatusType { Activo, Nuevo, INSERT, UPDATE, Modificado, x, rConsolidarMovil }
+}

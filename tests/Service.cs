@@ -1,0 +1,51 @@
+using System;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using System.Text.Json;
+using Npgsql;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BridaRia.Tests
+{
+    // The running service (BRIDARIA_URL) and its database (BRIDARIA_DB), as the clients see them.
+    public static class Service
+    {
+        public static readonly HttpClient Http = new HttpClient
+        {
+            BaseAddress = new Uri(Environment.GetEnvironmentVariable("BRIDARIA_URL") ?? "http://127.0.0.1:8080/")
+        };
+
+        static readonly string Db = Environment.GetEnvironmentVariable("BRIDARIA_DB")
+            ?? "Host=localhost;Database=bridaria;Username=bridaria;Password=bridaria";
+
+        // Runs one statement with the values as @p0, @p1 ...
+        public static void Sql(string sql, params object[] values)
+        {
+            using var cn = new NpgsqlConnection(Db);
+            cn.Open();
+            using var cmd = new NpgsqlCommand(sql, cn);
+            for (int i = 0; i < values.Length; i++)
+                cmd.Parameters.AddWithValue("p" + i, values[i] ?? DBNull.Value);
+            cmd.ExecuteNonQuery();
+        }
+
+        public static async Task<(int Status, string Body)> Get(string url)
+        {
+            var rsp = await Http.GetAsync(url);
+            return ((int)rsp.StatusCode, await rsp.Content.ReadAsStringAsync());
+        }
+
+        public static async Task<(int Status, string Body)> Send(HttpMethod method, string url, object body)
+        {
+            var req = new HttpRequestMessage(method, url)
+            {
+                Content = new StringContent(JsonSerializer.Serialize(body), Encoding.UTF8, "application/json")
+            };
+            var rsp = await Http.SendAsync(req);
+            return ((int)rsp.StatusCode, await rsp.Content.ReadAsStringAsync());
+        }
+    }
+}
