@@ -1,0 +1,9 @@
+namespace Entidades.Base
+{
+    public class Almacen
+    {
+        public int IdAlmacen { get; set; }
+        public string Descripcion { get; set; }
+        public int IdSucursal { get; set; }
+    }
+}

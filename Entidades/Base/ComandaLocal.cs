@@ -1,0 +1,9 @@
+namespace Entidades.Base
+{
+    public class ComandaLocal
+    {
+        public string IdComanda { get; set; }
+        public string Descripcion { get; set; }
+        public string Impresora { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Entidades.Base
+{
+    public class Cuentas
+    {
+        public int IdCuenta { get; set; }
+        public string Descripcion { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Entidades.Base
+{
+    public class FotoProducto
+    {
+        public string IdProducto { get; set; }
+        public string Foto { get; set; }
+    }
+}

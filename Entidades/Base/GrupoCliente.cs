@@ -1,0 +1,8 @@
+namespace Entidades.Base
+{
+    public class GrupoCliente
+    {
+        public int IdGrupo { get; set; }
+        public string Descripcion { get; set; }
+    }
+}

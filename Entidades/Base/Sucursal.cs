@@ -1,0 +1,8 @@
+namespace Entidades.Base
+{
+    public class Sucursal
+    {
+        public int IdSucursal { get; set; }
+        public string Descripcion { get; set; }
+    }
+}
