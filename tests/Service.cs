@@ -21,15 +21,15 @@ namespace BridaRia.Tests
         static readonly string Db = Environment.GetEnvironmentVariable("BRIDARIA_DB")
             ?? "Host=localhost;Database=bridaria;Username=bridaria;Password=bridaria";
 
-        // Runs one statement with the values as @p0, @p1 ...
-        public static void Sql(string sql, params object[] values)
+        // Runs one statement with the values as @p0, @p1 ... and answers its first value.
+        public static object Sql(string sql, params object[] values)
         {
             using var cn = new NpgsqlConnection(Db);
             cn.Open();
             using var cmd = new NpgsqlCommand(sql, cn);
             for (int i = 0; i < values.Length; i++)
                 cmd.Parameters.AddWithValue("p" + i, values[i] ?? DBNull.Value);
-            cmd.ExecuteNonQuery();
+            return cmd.ExecuteScalar();
         }
 
         public static async Task<(int Status, string Body)> Get(string url)

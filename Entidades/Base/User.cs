@@ -1,0 +1,9 @@
+namespace Entidades.Base
+{
+    public class User
+    {
+        public int IdUsuario { get; set; }
+        public string Usuario { get; set; }
+        public string Nombre { get; set; }
+    }
+}

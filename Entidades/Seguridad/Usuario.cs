@@ -1,0 +1,7 @@
+namespace Entidades.Seguridad
+{
+    public class Usuario
+    {
+        public string idUsuario { get; set; }
+    }
+}
