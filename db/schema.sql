@@ -27,3 +27,5 @@ create table if not exists vendedor (idvendedor int primary key, nombre text, id
 create table if not exists usuario (idusuario int primary key, usuario text unique, password text, nombre text);
 create table if not exists compra (idcompra bigserial primary key, idsucursal int, idproveedor text, fecha timestamp, total numeric(12,2));
 create table if not exists detcompra (idcompra bigint references compra, idproducto text, cantidad numeric(12,2), precio numeric(12,2));
+create table if not exists cliente (idcliente text primary key, nombre text, nit text, idtipocliente text, idtiponegocio int, idgrupo int, idzona int, localidad text, idruta int, idsucursal int, fecharegistro date not null default current_date, estado int);
+create table if not exists notificacionlocal (idnotificacionlocal bigserial primary key, idusuario int, tipo text, descripcion text, estado int);
