@@ -29,3 +29,12 @@ create table if not exists compra (idcompra bigserial primary key, idsucursal in
 create table if not exists detcompra (idcompra bigint references compra, idproducto text, cantidad numeric(12,2), precio numeric(12,2));
 create table if not exists cliente (idcliente text primary key, nombre text, nit text, idtipocliente text, idtiponegocio int, idgrupo int, idzona int, localidad text, idruta int, idsucursal int, fecharegistro date not null default current_date, estado int);
 create table if not exists notificacionlocal (idnotificacionlocal bigserial primary key, idusuario int, tipo text, descripcion text, estado int);
+create table if not exists inventariomovil (idregistro bigserial primary key, idalmacen int, idproducto text, cantidad numeric(12,2), fecha timestamp, idusuario int);
+create table if not exists proforma (idproforma bigserial primary key, idcliente text, idvendedor int, fecha timestamp, total numeric(12,2));
+create table if not exists detproforma (idproforma bigint references proforma, idproducto text, cantidad numeric(12,2), precio numeric(12,2));
+create table if not exists traspaso (idtraspaso bigserial primary key, descripcion text, idalmacenorigen int, idalmacendestino int, fecha timestamp, idempresa int, consolidado boolean not null default false);
+create table if not exists dettraspaso (idtraspaso bigint references traspaso, idproducto text, cantidad numeric(12,2));
+create table if not exists pedidomovil (idpedido bigserial primary key, idvendedor int, idcliente text, idtransportista int, fecha timestamp, estado text, total numeric(12,2));
+create table if not exists detpedidomovil (idpedido bigint references pedidomovil, idproducto text, idlote text, cantidad numeric(12,2), precio numeric(12,2));
+create table if not exists lote (idlote text primary key, idproducto text, fechavencimiento date);
+create table if not exists parametrogeneralmovil (idparametro int primary key, tipo text);

@@ -121,7 +121,7 @@ namespace BridaRia.Controllers
                         ltr.ConsolidarTraspaso(objTraspaso);
                         var response = Request.CreateResponse(HttpStatusCode.Accepted, objTraspaso.IdTraspaso.ToString());
 
-                        response.Headers.Location = new Uri(Url.Link("DefaultApi", new { id = objTraspaso.IdTraspaso.ToString() }));
+                        response.Headers.Location = new Uri(Url.Link("DefaultApi", new { controller = "traspaso", id = objTraspaso.IdTraspaso.ToString() }));
                         return response;
                     }
                     catch (Exception ex)
