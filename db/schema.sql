@@ -22,7 +22,7 @@ create table if not exists producto (idproducto text primary key, descripcion te
 create table if not exists productolocal (idproducto text primary key, descripcion text, impresora text, precio numeric(12,2), estado int);
 create table if not exists listaprecioproducto (idlista int, idproducto text, idalmacen int, precio numeric(12,2));
 create table if not exists stock (idalmacen int, idproducto text, cantidad numeric(12,2));
-create table if not exists dosificacion (iddosificacion bigint primary key, autorizacion text, nrofactura bigint, fechalimite timestamp);
+create table if not exists dosificacion (iddosificacion bigint primary key, autorizacion text, nrofactura bigint, fechalimite timestamp, sincronizado boolean not null default false);
 create table if not exists vendedor (idvendedor int primary key, nombre text, idsucursal int);
 create table if not exists usuario (idusuario int primary key, usuario text unique, password text, nombre text);
 create table if not exists compra (idcompra bigserial primary key, idsucursal int, idproveedor text, fecha timestamp, total numeric(12,2));
@@ -38,3 +38,8 @@ create table if not exists pedidomovil (idpedido bigserial primary key, idvended
 create table if not exists detpedidomovil (idpedido bigint references pedidomovil, idproducto text, idlote text, cantidad numeric(12,2), precio numeric(12,2));
 create table if not exists lote (idlote text primary key, idproducto text, fechavencimiento date);
 create table if not exists parametrogeneralmovil (idparametro int primary key, tipo text);
+create table if not exists libroventas (autorizacion text, nrofactura bigint, fecha timestamp, nit text, razonsocial text, total numeric(12,2), idsucursal int, sincronizado boolean not null default false, unique (autorizacion, nrofactura));
+create table if not exists librocompras (autorizacion text, nrofactura bigint, fecha timestamp, nit text, razonsocial text, total numeric(12,2), idsucursal int, sincronizado boolean not null default false, unique (nit, autorizacion, nrofactura));
+create table if not exists turnolocal (idturno bigint primary key, idsucursal int, idusuario int, fecha timestamp, sincronizado boolean not null default false);
+create table if not exists facturalocal (idfactura bigint primary key, iddosificacion bigint, nrofactura bigint, fecha timestamp, nit text, razonsocial text, total numeric(12,2), idsucursal int, idturno bigint, sincronizado boolean not null default false);
+create table if not exists detfacturalocal (idfactura bigint, idproducto text, cantidad numeric(12,2), precio numeric(12,2), sincronizado boolean not null default false, primary key (idfactura, idproducto));

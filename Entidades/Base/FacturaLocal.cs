@@ -1,0 +1,15 @@
+namespace Entidades.Base
+{
+    public class FacturaLocal
+    {
+        public long IdFactura { get; set; }
+        public long IdDosificacion { get; set; }
+        public long NroFactura { get; set; }
+        public System.DateTime Fecha { get; set; }
+        public string Nit { get; set; }
+        public string RazonSocial { get; set; }
+        public decimal Total { get; set; }
+        public int IdSucursal { get; set; }
+        public long IdTurno { get; set; }
+    }
+}
