@@ -43,3 +43,9 @@ create table if not exists librocompras (autorizacion text, nrofactura bigint, f
 create table if not exists turnolocal (idturno bigint primary key, idsucursal int, idusuario int, fecha timestamp, sincronizado boolean not null default false);
 create table if not exists facturalocal (idfactura bigint primary key, iddosificacion bigint, nrofactura bigint, fecha timestamp, nit text, razonsocial text, total numeric(12,2), idsucursal int, idturno bigint, sincronizado boolean not null default false);
 create table if not exists detfacturalocal (idfactura bigint, idproducto text, cantidad numeric(12,2), precio numeric(12,2), sincronizado boolean not null default false, primary key (idfactura, idproducto));
+create table if not exists ventapunto (idventa bigint primary key, idsucursal int, fecha timestamp, cliente text, total numeric(12,2));
+create or replace view ionicventas as
+    select 'Local' as tipo, idsucursal, fecha, nrofactura as numero, razonsocial as cliente, total from facturalocal
+    union all select 'Comercial', idsucursal, fecha, nrofactura, razonsocial, total from libroventas
+    union all select 'Distribucion', v.idsucursal, p.fecha, p.idpedido, p.idcliente, p.total from pedidomovil p left join vendedor v on v.idvendedor = p.idvendedor where p.estado is distinct from 'ANULADO'
+    union all select 'PuntodeVenta', idsucursal, fecha, idventa, cliente, total from ventapunto;
