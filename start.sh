@@ -22,8 +22,8 @@ psql_admin() { su postgres -c "psql -tAc \"$1\""; }
 PGOPTIONS="-c client_min_messages=warning" PGPASSWORD=bridaria psql -h localhost -U bridaria -d bridaria -q -v ON_ERROR_STOP=1 -f db/schema.sql
 
 export MONO_IOMAP=all
-nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
-    > "$RUN/mono.log" 2>&1 &
+(cd "$RUN" && exec nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
+    > "$RUN/mono.log" 2>&1) &
 echo $! > "$RUN/mono.pid"
 sed -e "s|@RUN@|$RUN|g; s|@ROOT@|$ROOT|g; s|@PORT@|$PORT|g; s|@FASTCGI_PORT@|$FASTCGI_PORT|g" nginx.conf > "$RUN/nginx.conf"
 nginx -c "$RUN/nginx.conf"

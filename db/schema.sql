@@ -49,3 +49,4 @@ create or replace view ionicventas as
     union all select 'Comercial', idsucursal, fecha, nrofactura, razonsocial, total from libroventas
     union all select 'Distribucion', v.idsucursal, p.fecha, p.idpedido, p.idcliente, p.total from pedidomovil p left join vendedor v on v.idvendedor = p.idvendedor where p.estado is distinct from 'ANULADO'
     union all select 'PuntodeVenta', idsucursal, fecha, idventa, cliente, total from ventapunto;
+create table if not exists parfacturalocal (idparametro int primary key, nombrelocal text, direccion text);

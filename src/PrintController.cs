@@ -43,7 +43,7 @@ namespace BridaRia.Controllers
                         var response = Request.CreateResponse(HttpStatusCode.Created, objParametroMobil.IdCodigo.ToString());
                         response.Headers.Location = new Uri(Url.Link("DefaultApi", new
                         {
-                            id = objParametroMobil.IdCodigo.ToString()
+                            controller = "print", id = objParametroMobil.IdCodigo.ToString()
                         }));
 
                         return response;
@@ -290,7 +290,7 @@ namespace BridaRia.Controllers
                     var response = Request.CreateResponse(HttpStatusCode.Created, "1");
                     response.Headers.Location = new Uri(Url.Link("DefaultApi", new
                     {
-                        id = 1
+                        controller = "print", id = 1
                     }));
 
                     return response;

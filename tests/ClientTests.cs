@@ -102,17 +102,17 @@ namespace BridaRia.Tests
             Sql("delete from parametromobil");
             Sql("insert into parametromobil (idcodigo, idusuario, idalmacenp, idalmacenv, iddosificacion, estado) values (@p0, 10, 1, 1, 0, 1)", "IMEI-1");
             Sql("delete from notificacionlocal");
-            Sql("insert into notificacionlocal (idnotificacionlocal, idusuario, tipo, descripcion, estado) values (1, 10, 'ERROR', @p0, 1), (2, 10, 'AVISO', @p1, 1), (3, 10, 'AVISO', @p2, 0), (4, 11, 'AVISO', @p3, 1)",
+            Sql("insert into notificacionlocal (idnotificacionlocal, idusuario, tipo, descripcion, estado) values (901, 10, 'ERROR', @p0, 1), (902, 10, 'AVISO', @p1, 1), (903, 10, 'AVISO', @p2, 0), (904, 11, 'AVISO', @p3, 1)",
                 "SIN PAPEL", "PEDIDO LISTO", "LEIDA", "OTRO USUARIO");
             var avisos = (await Get("api/notificacionlocal/getbyUsuario/IMEI-1/AVISO")).Body;
-            Assert.Equal("[{\"IdNotificacionLocal\":2,\"IdUsuario\":10,\"Tipo\":\"AVISO\",\"Descripcion\":\"PEDIDO LISTO\",\"Estado\":1,\"statusType\":0}]", avisos);
+            Assert.Equal("[{\"IdNotificacionLocal\":902,\"IdUsuario\":10,\"Tipo\":\"AVISO\",\"Descripcion\":\"PEDIDO LISTO\",\"Estado\":1,\"statusType\":0}]", avisos);
             var todas = (await Get("api/notificacionlocal/getbyUsuario/IMEI-1")).Body;
             Assert.Contains("SIN PAPEL", todas);
             Assert.Contains("PEDIDO LISTO", todas);
             Assert.DoesNotContain("LEIDA", todas);
 
-            var (status, body) = await Send(HttpMethod.Put, "api/notificacionlocal/2", new { IdNotificacionLocal = 2, IdUsuario = 10, Tipo = "AVISO", Descripcion = "PEDIDO LISTO", Estado = 0 });
-            Assert.Equal((202, "\"2\""), (status, body));
+            var (status, body) = await Send(HttpMethod.Put, "api/notificacionlocal/902", new { IdNotificacionLocal = 902, IdUsuario = 10, Tipo = "AVISO", Descripcion = "PEDIDO LISTO", Estado = 0 });
+            Assert.Equal((202, "\"902\""), (status, body));
             Assert.Equal(404, (await Get("api/notificacionlocal/getbyUsuario/IMEI-1/AVISO")).Status);
         }
     }

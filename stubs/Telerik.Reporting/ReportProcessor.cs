@@ -1,7 +1,9 @@
 // Stand-in for Telerik Reporting's processing (commercial, not served here): renders a report's text
-// lines to PDF with PDFsharp, in DejaVu Sans from Debian's fonts-dejavu-core.
+// lines to PDF with PDFsharp, in DejaVu Sans from Debian's fonts-dejavu-core. Printers are folders:
+// each sub-folder of the appSetting PrinterSpool is a printer, and printing leaves the PDF there.
 using System;
 using System.Collections;
+using System.Configuration;
 using System.IO;
 using PdfSharp.Drawing;
 using PdfSharp.Fonts;
@@ -63,6 +65,15 @@ namespace Telerik.Reporting.Processing
                 document.Save(ms);
                 return new RenderingResult { DocumentBytes = ms.ToArray(), DocumentName = report.Name, Extension = "pdf" };
             }
+        }
+
+        public void PrintReport(ReportSource reportSource, string printerName)
+        {
+            var printer = Path.Combine(ConfigurationManager.AppSettings["PrinterSpool"], printerName ?? "");
+            if (printerName == null || !Directory.Exists(printer))
+                throw new InvalidOperationException("Impresora no encontrada: " + printerName);
+            var result = RenderReport("PDF", reportSource, null);
+            File.WriteAllBytes(Path.Combine(printer, result.DocumentName + "_" + DateTime.Now.Ticks + "." + result.Extension), result.DocumentBytes);
         }
     }
 }

@@ -1,0 +1,10 @@
+namespace Negocio.Base
+{
+    public class PedidoFood
+    {
+    }
+
+    public class DetPedidoFood
+    {
+    }
+}
