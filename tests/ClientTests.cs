@@ -67,8 +67,7 @@ namespace BridaRia.Tests
         public async Task ListFilterHoldsTheClientsOfTheSellersBranch()
         {
             Clients();
-            Sql("delete from parametromobil");
-            Sql("insert into parametromobil (idcodigo, idusuario, idalmacenp, idalmacenv, iddosificacion, estado) values (@p0, 10, 1, 1, 0, 1)", "IMEI-1");
+            Device();
             Sql("delete from vendedor");
             Sql("insert into vendedor (idvendedor, nombre, idsucursal) values (10, @p0, 2)", "ANA");
             var (status, body) = await Get("api/clientes/distribucion/listfilter/IMEI-1");
@@ -99,8 +98,7 @@ namespace BridaRia.Tests
         [Fact]
         public async Task NotificacionesAreTheActiveOnesOfTheDevicesUserAndCanBeUpdated()
         {
-            Sql("delete from parametromobil");
-            Sql("insert into parametromobil (idcodigo, idusuario, idalmacenp, idalmacenv, iddosificacion, estado) values (@p0, 10, 1, 1, 0, 1)", "IMEI-1");
+            Device();
             Sql("delete from notificacionlocal");
             Sql("insert into notificacionlocal (idnotificacionlocal, idusuario, tipo, descripcion, estado) values (901, 10, 'ERROR', @p0, 1), (902, 10, 'AVISO', @p1, 1), (903, 10, 'AVISO', @p2, 0), (904, 11, 'AVISO', @p3, 1)",
                 "SIN PAPEL", "PEDIDO LISTO", "LEIDA", "OTRO USUARIO");

@@ -38,8 +38,7 @@ namespace BridaRia.Tests
             Sql("insert into producto (idproducto, descripcion, precio) values ('A1', @p0, 5.5), ('B2', @p1, 8.25)", "ARROZ", "AZUCAR");
             Sql("delete from lote");
             Sql("insert into lote (idlote, idproducto, fechavencimiento) values ('L1', 'A1', @p0)", new DateTime(2027, 1, 31));
-            Sql("delete from parametromobil");
-            Sql("insert into parametromobil (idcodigo, idusuario, idalmacenp, idalmacenv, iddosificacion, estado) values (@p0, 20, 1, 1, 0, 1)", "IMEI-T");
+            Device("IMEI-T", 20);
         }
 
         [Fact]
@@ -64,8 +63,7 @@ namespace BridaRia.Tests
         {
             Sql("delete from dettraspaso");
             Sql("delete from traspaso");
-            Sql("delete from parametromobil");
-            Sql("insert into parametromobil (idcodigo, idusuario, idalmacenp, idalmacenv, iddosificacion, estado) values (@p0, 10, 1, 2, 0, 1)", "IMEI-1");
+            Device();
             Sql("delete from empresa");
             Sql("insert into empresa (idempresa, razonsocial, nit) values (1, @p0, @p1)", "EMPRESA", "1");
             var (status, body) = await Send(HttpMethod.Post, "api/traspaso", new { IdAlmacenOrigen = 1, IdAlmacenDestino = 2, Fecha = DateTime.Today,

@@ -9,14 +9,6 @@ namespace BridaRia.Tests
     // Device parameters, products, prices, stock, dosage, sellers, users and purchases.
     public class MobileTests
     {
-        // Device IMEI-1 of seller 10: products warehouse 1, sales warehouse 2, dosage 500.
-        static void Device(long dosificacion = 500, int estado = 1)
-        {
-            Sql("delete from parametromobil");
-            Sql("insert into parametromobil (idcodigo, idusuario, idalmacenp, idalmacenv, iddosificacion, estado) values (@p0, @p1, @p2, @p3, @p4, @p5)",
-                "IMEI-1", 10, 1, 2, dosificacion, estado);
-        }
-
         static void Products()
         {
             Sql("delete from stock");
@@ -144,17 +136,17 @@ namespace BridaRia.Tests
             Sql("delete from dosificacion");
             Sql("insert into dosificacion (iddosificacion, autorizacion, nrofactura, fechalimite) values (500, @p0, 10, @p1), (501, @p2, 3, @p3)",
                 "29040011007", DateTime.Today.AddDays(30), "29040011008", DateTime.Today.AddDays(-1));
-            Device(500);
+            Device(dosificacion: 500);
             var (status, body) = await Get("api/dosificacion/IMEI-1");
             Assert.Equal(200, status);
             Assert.Contains("\"Autorizacion\":\"29040011007\"", body);
 
-            Device(501);
+            Device(dosificacion: 501);
             (status, body) = await Get("api/dosificacion/IMEI-1");
             Assert.Equal(404, status);
             Assert.Equal("\"DOSIFICACION vencida.!\"", body);
 
-            Device(500, estado: 0);
+            Device(dosificacion: 500, estado: 0);
             (status, body) = await Get("api/dosificacion/IMEI-1");
             Assert.Equal(404, status);
             Assert.Equal("\"Parametros de DOSIFICACION INCORRECTOS.!\"", body);
@@ -165,7 +157,7 @@ namespace BridaRia.Tests
         {
             Sql("delete from dosificacion");
             Sql("insert into dosificacion (iddosificacion, autorizacion, nrofactura, fechalimite) values (500, @p0, 10, @p1)", "29040011007", DateTime.Today.AddDays(30));
-            Device(500);
+            Device(dosificacion: 500);
             var (status, body) = await Send(HttpMethod.Put, "api/dosificacion/actualizar/500", new { IdDosificacion = 500, NroFactura = 11 });
             Assert.Equal(202, status);
             Assert.Equal("\"500\"", body);

@@ -32,6 +32,14 @@ namespace BridaRia.Tests
             return cmd.ExecuteScalar();
         }
 
+        // The one device the tests use: its IMEI, its user (a seller), its warehouses, its dosage and state.
+        public static void Device(string imei = "IMEI-1", int usuario = 10, int almacenP = 1, int almacenV = 2, long dosificacion = 500, int estado = 1)
+        {
+            Sql("delete from parametromobil");
+            Sql("insert into parametromobil (idcodigo, idusuario, idalmacenp, idalmacenv, iddosificacion, estado) values (@p0, @p1, @p2, @p3, @p4, @p5)",
+                imei, usuario, almacenP, almacenV, dosificacion, estado);
+        }
+
         public static async Task<(int Status, string Body)> Get(string url)
         {
             var rsp = await Http.GetAsync(url);
