@@ -21,7 +21,6 @@ psql_admin() { su postgres -c "psql -tAc \"$1\""; }
     psql_admin "create database bridaria owner bridaria"
 PGOPTIONS="-c client_min_messages=warning" PGPASSWORD=bridaria psql -h localhost -U bridaria -d bridaria -q -v ON_ERROR_STOP=1 -f db/schema.sql
 
-export MONO_IOMAP=all
 (cd "$RUN" && exec nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
     > "$RUN/mono.log" 2>&1) &
 echo $! > "$RUN/mono.pid"

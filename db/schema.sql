@@ -47,6 +47,6 @@ create table if not exists ventapunto (idventa bigint primary key, idsucursal in
 create or replace view ionicventas as
     select 'Local' as tipo, idsucursal, fecha, nrofactura as numero, razonsocial as cliente, total from facturalocal
     union all select 'Comercial', idsucursal, fecha, nrofactura, razonsocial, total from libroventas
-    union all select 'Distribucion', v.idsucursal, p.fecha, p.idpedido, p.idcliente, p.total from pedidomovil p left join vendedor v on v.idvendedor = p.idvendedor where p.estado is distinct from 'ANULADO'
+    union all select 'Distribucion', v.idsucursal, p.fecha, p.idpedido, coalesce(c.nombre, p.idcliente), p.total from pedidomovil p left join vendedor v on v.idvendedor = p.idvendedor left join cliente c on c.idcliente = p.idcliente where p.estado is distinct from 'ANULADO'
     union all select 'PuntodeVenta', idsucursal, fecha, idventa, cliente, total from ventapunto;
 create table if not exists parfacturalocal (idparametro int primary key, nombrelocal text, direccion text);

@@ -16,6 +16,8 @@ namespace BridaRia.Tests
         {
             foreach (var t in new[] { "detcompra", "compra", "libroventas", "detpedidomovil", "pedidomovil", "vendedor", "detfacturalocal", "facturalocal", "dosificacion", "stock", "almacen", "producto" })
                 Sql("delete from " + t);
+            Sql("delete from empresa");
+            Sql("insert into empresa (idempresa, razonsocial, nit) values (1, @p0, @p1)", "EMPRESA", "1");
             Sql("insert into vendedor (idvendedor, nombre, idsucursal) values (10, @p0, 2)", "ANA");
             foreach (var (sucursal, total) in new[] { (1, 100), (2, 40) })
                 await Send(HttpMethod.Post, "api/compra", new { IdSucursal = sucursal, IdProveedor = "P9", Fecha = new DateTime(2026, 3, 5), Total = total, Detalle = new object[0] });
@@ -55,6 +57,18 @@ namespace BridaRia.Tests
             await Documents();
             var body = (await Get($"api/ionicreports/ventas/Comercial/{Dates}/Centralizado/2")).Body;
             Assert.Equal("[{\"Tipo\":\"Comercial\",\"Numero\":2,\"Fecha\":\"2026-03-07T00:00:00\",\"Cliente\":\"LUZ\",\"Total\":70.00,\"IdSucursal\":2}]", body);
+        }
+
+        [Fact]
+        public async Task VentasDistribucionNamesTheClientOrGivesTheIdWithoutOne()
+        {
+            await Documents();
+            Sql("delete from cliente");
+            Sql("insert into cliente (idcliente, nombre) values ('C1', @p0)", "ROSA PEREZ");
+            Sql("update pedidomovil set idcliente = 'C9' where total = 75");
+            var body = (await Get($"api/ionicreports/ventas/Distribucion/{Dates}/Local/0")).Body;
+            Assert.Contains("\"Cliente\":\"ROSA PEREZ\",\"Total\":25.00", body);
+            Assert.Contains("\"Cliente\":\"C9\",\"Total\":75.00", body);
         }
 
         [Fact]

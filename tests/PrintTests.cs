@@ -37,6 +37,15 @@ namespace BridaRia.Tests
             Sql("insert into productolocal (idproducto, descripcion, impresora, precio, estado) values ('1', @p0, 'cocina', 30, 1), ('2', @p1, 'bar', 15, 1), ('3', @p2, 'sotano', 20, 1)", "PIQUE", "CERVEZA", "VINO");
         }
 
+        // The company and the local that head a bill.
+        static void Heading()
+        {
+            Sql("delete from empresa");
+            Sql("insert into empresa (idempresa, razonsocial, nit) values (1, @p0, @p1)", "PATIO SRL", "1020304");
+            Sql("delete from parfacturalocal");
+            Sql("insert into parfacturalocal (idparametro, nombrelocal, direccion) values (1, @p0, @p1)", "EL PATIO", "AV. BOLIVAR 12");
+        }
+
         [Fact]
         public async Task TestPageGoesToEachComandaPrinter()
         {
@@ -68,14 +77,27 @@ namespace BridaRia.Tests
         {
             Printers("caja");
             Menu();
-            Sql("delete from empresa");
-            Sql("insert into empresa (idempresa, razonsocial, nit) values (1, @p0, @p1)", "PATIO SRL", "1020304");
-            Sql("delete from parfacturalocal");
-            Sql("insert into parfacturalocal (idparametro, nombrelocal, direccion) values (1, @p0, @p1)", "EL PATIO", "AV. BOLIVAR 12");
+            Heading();
             Assert.Equal((201, "\"1\""), await Send(HttpMethod.Post, "api/print/cuenta/caja/", Order(("1", "", 2, 30), ("2", "", 3, 15))));
             var cuenta = Assert.Single(Printed("caja"));
             foreach (var s in new[] { "(PATIO SRL)", "(NIT: 1020304)", "(EL PATIO)", "(AV. BOLIVAR 12)", "(2 PIQUE x 30.00 = 60.00)", "(3 CERVEZA x 15.00 = 45.00)", "(TOTAL: 105.00)" })
                 Assert.Contains(s, cuenta);
+        }
+
+        [Fact]
+        public async Task EachPrintErrorIsAddedToTheDayLog()
+        {
+            // The service runs in .run/, where the Windows path of the log is one file name.
+            var log = Path.Combine(AppContext.BaseDirectory, "../../../../.run", "C:\\Logs\\Log-" + DateTime.Today.ToString("MM-dd-yyyy") + ".txt");
+            File.Delete(log);
+            Printers();
+            Menu();
+            Heading();
+            await Send(HttpMethod.Post, "api/print", Order(("3", "", 1, 20)));
+            await Send(HttpMethod.Post, "api/print/cuenta/caja/", Order(("1", "", 2, 30)));
+            var text = File.ReadAllText(log);
+            Assert.Contains("Impresora no encontrada: sotano", text);
+            Assert.Contains("Impresora no encontrada: caja", text);
         }
 
         [Fact]
