@@ -64,8 +64,7 @@ namespace BridaRia.Tests
             Sql("delete from dettraspaso");
             Sql("delete from traspaso");
             Device();
-            Sql("delete from empresa");
-            Sql("insert into empresa (idempresa, razonsocial, nit) values (1, @p0, @p1)", "EMPRESA", "1");
+            Company();
             var (status, body) = await Send(HttpMethod.Post, "api/traspaso", new { IdAlmacenOrigen = 1, IdAlmacenDestino = 2, Fecha = DateTime.Today,
                 Detalle = new[] { new { IdProducto = "A1", Cantidad = 6 } } });
             Assert.Equal(201, status);

@@ -51,8 +51,7 @@ namespace BridaRia.Tests
         [Fact]
         public async Task CompanyAnswersTheCompany()
         {
-            Sql("delete from empresa");
-            Sql("insert into empresa (idempresa, razonsocial, nit) values (@p0, @p1, @p2)", 3, "DISTRIBUIDORA SRL", "1029384");
+            Company(3, "DISTRIBUIDORA SRL", "1029384");
             var (status, body) = await Get("api/company/3");
             Assert.Equal(200, status);
             Assert.Contains("\"RazonSocial\":\"DISTRIBUIDORA SRL\"", body);

@@ -16,8 +16,7 @@ namespace BridaRia.Tests
         {
             foreach (var t in new[] { "detcompra", "compra", "libroventas", "detpedidomovil", "pedidomovil", "vendedor", "detfacturalocal", "facturalocal", "dosificacion", "stock", "almacen", "producto" })
                 Sql("delete from " + t);
-            Sql("delete from empresa");
-            Sql("insert into empresa (idempresa, razonsocial, nit) values (1, @p0, @p1)", "EMPRESA", "1");
+            Company();
             Sql("insert into vendedor (idvendedor, nombre, idsucursal) values (10, @p0, 2)", "ANA");
             foreach (var (sucursal, total) in new[] { (1, 100), (2, 40) })
                 await Send(HttpMethod.Post, "api/compra", new { IdSucursal = sucursal, IdProveedor = "P9", Fecha = new DateTime(2026, 3, 5), Total = total, Detalle = new object[0] });

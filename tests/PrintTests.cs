@@ -40,8 +40,7 @@ namespace BridaRia.Tests
         // The company and the local that head a bill.
         static void Heading()
         {
-            Sql("delete from empresa");
-            Sql("insert into empresa (idempresa, razonsocial, nit) values (1, @p0, @p1)", "PATIO SRL", "1020304");
+            Company(1, "PATIO SRL", "1020304");
             Sql("delete from parfacturalocal");
             Sql("insert into parfacturalocal (idparametro, nombrelocal, direccion) values (1, @p0, @p1)", "EL PATIO", "AV. BOLIVAR 12");
         }

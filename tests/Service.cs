@@ -40,6 +40,13 @@ namespace BridaRia.Tests
                 imei, usuario, almacenP, almacenV, dosificacion, estado);
         }
 
+        // The one company row (empresa) that the install fills in.
+        public static void Company(int id = 1, string razonSocial = "EMPRESA", string nit = "1")
+        {
+            Sql("delete from empresa");
+            Sql("insert into empresa (idempresa, razonsocial, nit) values (@p0, @p1, @p2)", id, razonSocial, nit);
+        }
+
         public static async Task<(int Status, string Body)> Get(string url)
         {
             var rsp = await Http.GetAsync(url);
