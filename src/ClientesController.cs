@@ -284,7 +284,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(System.Net.HttpStatusCode.NotFound)
@@ -353,7 +353,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(System.Net.HttpStatusCode.NotFound)
@@ -408,7 +408,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                     new HttpResponseMessage(System.Net.HttpStatusCode.NotFound)

@@ -31,9 +31,9 @@ namespace BridaRia.Controllers
                     }
                     catch (Exception ex)
                     {
-                        var resp = new HttpResponseMessage(HttpStatusCode.BadRequest);
-                        resp.Content = JsonContent.instance(string.Format("Modelo no valido"));
-                        resp.ReasonPhrase = "Not Valid" + ex.ToString();
+                        var resp = new HttpResponseMessage(HttpStatusCode.InternalServerError);
+                        resp.Content = JsonContent.instance(Utils.getMessage(ex));
+                        resp.ReasonPhrase = "Server Error";
                         throw new HttpResponseException(resp);
                     }
 
@@ -47,7 +47,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(resp);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
                 {

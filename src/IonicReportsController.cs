@@ -157,7 +157,7 @@ namespace BridaRia.Controllers
                     }
                     if (tipo == Helpers.Enumerator.IonicRptType.Distribucion.ToString())
                     {
-                        objVentas = objConn.GetVentasDistribucion(initDate, finalDate, objCompany.IdEmpresa);
+                        objVentas = objConn.GetVentasDistribucionCentralizado(initDate, finalDate, objCompany.IdEmpresa, strIdSucursal);
                     }
                     if (tipo == Helpers.Enumerator.IonicRptType.PuntodeVenta.ToString())
                     {

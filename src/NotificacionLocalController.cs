@@ -24,7 +24,7 @@ namespace BridaRia.Controllers
                 objConn = new Negocio.Base.NotificacionLocal();
                 objNotificacion = new List<Entidades.Base.NotificacionLocal>();
 
-                objNotificacion = objConn.GetNotificacionesByUsuario(objDatos.IdUsuario, tipo);
+                objNotificacion = objDatos == null ? null : objConn.GetNotificacionesByUsuario(objDatos.IdUsuario, tipo);
 
                 if (objNotificacion != null)
                     return objNotificacion;
@@ -61,7 +61,7 @@ namespace BridaRia.Controllers
                 objConn = new Negocio.Base.NotificacionLocal();
                 objNotificacion = new List<Entidades.Base.NotificacionLocal>();
 
-                objNotificacion = objConn.GetNotificacionesByUsuario(objDatos.IdUsuario);
+                objNotificacion = objDatos == null ? null : objConn.GetNotificacionesByUsuario(objDatos.IdUsuario);
 
                 if (objNotificacion != null)
                     return objNotificacion;
@@ -103,9 +103,9 @@ namespace BridaRia.Controllers
                     }
                     catch (Exception ex)
                     {
-                        var resp = new HttpResponseMessage(HttpStatusCode.BadRequest);
-                        resp.Content = JsonContent.instance(string.Format("Modelo no valido"));
-                        resp.ReasonPhrase = "Not Valid";
+                        var resp = new HttpResponseMessage(HttpStatusCode.InternalServerError);
+                        resp.Content = JsonContent.instance(Utils.getMessage(ex));
+                        resp.ReasonPhrase = "Server Error";
                         throw new HttpResponseException(resp);
                     }
                 }
@@ -117,7 +117,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(resp);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(
                                     new HttpResponseMessage(HttpStatusCode.NotFound)

@@ -441,6 +441,7 @@ namespace BridaRia.Controllers
                 {
                     try
                     {                       
+                        objPedido.IdPedido = id;
                         new Negocio.Base.PedidoMobil().AnularPedido(objPedido);                        
                         var response = Request.CreateResponse(HttpStatusCode.Created, objPedido.IdPedido.ToString());
                         response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + objPedido.IdPedido);
@@ -465,7 +466,7 @@ namespace BridaRia.Controllers
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
                 {

@@ -33,11 +33,11 @@ namespace BridaRia.Controllers
                         response.Headers.Location = new Uri(Url.Link("DefaultApi", new { id = objCompra.IdCompra.ToString() }));
                         return response;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-                        var resp = new HttpResponseMessage(HttpStatusCode.BadRequest);
-                        resp.Content = JsonContent.instance(string.Format("Modelo no valido"));
-                        resp.ReasonPhrase = "Not Valid";
+                        var resp = new HttpResponseMessage(HttpStatusCode.InternalServerError);
+                        resp.Content = JsonContent.instance(Utils.getMessage(ex));
+                        resp.ReasonPhrase = "Server Error";
                         throw new HttpResponseException(resp);
                     }
 
@@ -51,7 +51,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(resp);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
                 {
@@ -62,9 +62,9 @@ namespace BridaRia.Controllers
 
         }
 
-        [HttpGet()]
-        [Route("api/usuario/login/{usuario}/{password}")]
-        public HttpResponseMessage GetByUsuarioPassword(string usuario, string password)
+        [HttpPost()]
+        [Route("api/usuario/login/{usuario}")]
+        public HttpResponseMessage GetByUsuarioPassword(string usuario, [FromBody] string password)
         {
 
             HttpResponseMessage rsp = null;
@@ -112,7 +112,7 @@ namespace BridaRia.Controllers
                 {
                     Entidades.Seguridad.Usuario Users = user;
 
-                    if (Users != null && Users.idUsuario.Length > 0)
+                    if (Users != null && Users.idUsuario.Length > 0 && new Negocio.Base.Usuario().Login(Users.idUsuario, Users.password) != null)
                     {
                         string txtTime = ConfigurationManager.AppSettings["SessionExpirationTime"];
                         var response = Request.CreateResponse(HttpStatusCode.Created, Users.idUsuario.ToString());

@@ -45,11 +45,14 @@ namespace BridaRia.Tests
             Assert.DoesNotContain("POSTRES", body);
         }
 
-        [Fact]
-        public async Task AnEmptyTableAnswersNotFound()
+        [Theory]
+        [InlineData("api/cuentas", "cuentas")]
+        [InlineData("api/almacen", "almacen")]
+        [InlineData("api/zonas/list", "zonas")]
+        public async Task AnEmptyTableAnswersNotFound(string route, string table)
         {
-            Sql("delete from cuentas");
-            var (status, body) = await Get("api/cuentas");
+            Sql("delete from " + table);
+            var (status, body) = await Get(route);
             Assert.Equal(404, status);
             Assert.Equal("\"No existen registros\"", body);
         }

@@ -83,6 +83,7 @@ namespace BridaRia.Tests
             var client = new { IdCliente = "N1", Nombre = "NUEVO", Nit = "555" };
             Assert.Equal((201, "\"1\""), await Send(HttpMethod.Post, "api/clientes/insert/", client));
             Assert.Equal((201, "\"2\""), await Send(HttpMethod.Post, "api/clientes/insert/", client));
+            Assert.Equal(400, (await Send(HttpMethod.Post, "api/clientes/insert/", new { IdCliente = "N2", estado = "x" })).Status);
             Assert.Contains("\"IdTipoCliente\":\"CLIENTE\",\"estado\":1", (await Get("api/clientes/list/")).Body);
         }
 
@@ -111,6 +112,7 @@ namespace BridaRia.Tests
 
             var (status, body) = await Send(HttpMethod.Put, "api/notificacionlocal/902", new { IdNotificacionLocal = 902, IdUsuario = 10, Tipo = "AVISO", Descripcion = "PEDIDO LISTO", Estado = 0 });
             Assert.Equal((202, "\"902\""), (status, body));
+            Assert.Equal(400, (await Send(HttpMethod.Put, "api/notificacionlocal/902", new { IdNotificacionLocal = 902, Estado = "x" })).Status);
             Assert.Equal(404, (await Get("api/notificacionlocal/getbyUsuario/IMEI-1/AVISO")).Status);
         }
     }

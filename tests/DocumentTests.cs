@@ -47,6 +47,7 @@ namespace BridaRia.Tests
             var (status, body) = await Send(HttpMethod.Post, "api/inventariomovil", new { IdAlmacen = 1, IdProducto = "A1", Cantidad = 33, Fecha = DateTime.Today, IdUsuario = 10 });
             Assert.Equal(201, status);
             Assert.Equal(33m, Sql("select cantidad from inventariomovil where idregistro = @p0", long.Parse(JsonSerializer.Deserialize<string>(body))));
+            Assert.Equal(400, (await Send(HttpMethod.Post, "api/inventariomovil", new { IdAlmacen = 1, Cantidad = "x" })).Status);
         }
 
         [Fact]
@@ -124,6 +125,7 @@ namespace BridaRia.Tests
             var id = await PostOrder("api/pedidomovil/appcliente");
             Assert.Equal(201, (await Send(HttpMethod.Put, "api/pedidomovil/appcliente/anular/" + id, new { IdPedido = id })).Status);
             Assert.Equal("ANULADO", Sql("select estado from pedidomovil where idpedido = @p0", id));
+            Assert.Equal(400, (await Send(HttpMethod.Put, "api/pedidomovil/appcliente/anular/" + id, new { IdPedido = "x" })).Status);
         }
 
         static async Task<string> Pdf(HttpResponseMessage rsp)

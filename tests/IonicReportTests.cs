@@ -68,6 +68,20 @@ namespace BridaRia.Tests
             var body = (await Get($"api/ionicreports/ventas/Distribucion/{Dates}/Local/0")).Body;
             Assert.Contains("\"Cliente\":\"ROSA PEREZ\",\"Total\":25.00", body);
             Assert.Contains("\"Cliente\":\"C9\",\"Total\":75.00", body);
+            Assert.Equal(2, JsonSerializer.Deserialize<JsonElement[]>((await Get($"api/ionicreports/ventas/Distribucion/{Dates}/Centralizado/2")).Body).Length);
+            Assert.Equal(404, (await Get($"api/ionicreports/ventas/Distribucion/{Dates}/Centralizado/1")).Status);
+        }
+
+        [Theory]
+        [InlineData("ventas/Otro/" + Dates + "/Local/0")]
+        [InlineData("ventastotal/Nada/" + Dates + "/Local/0")]
+        [InlineData("resumen/Local/2026-04-01/2026-04-30/Local")]
+        [InlineData("facturas/Local/2026-04-01/2026-04-30/Local/0")]
+        [InlineData("inventario/Centralizado/99")]
+        public async Task AReportWithNothingToShowAnswersNotFound(string report)
+        {
+            await Documents();
+            Assert.Equal((404, "\"No existen registros\""), await Get("api/ionicreports/" + report));
         }
 
         [Fact]

@@ -176,23 +176,31 @@ namespace BridaRia.Tests
             Assert.Equal("[" + ana + "]", (await Get("api/vendedor/sucursal/1")).Body);
             Assert.Contains("LUIS", (await Get("api/vendedor/")).Body);
             Assert.Equal(404, (await Get("api/vendedor/99")).Status);
+            Assert.Equal(404, (await Get("api/vendedor/distribucion/IMEI-9")).Status);
+        }
+
+        static void Ana()
+        {
+            Sql("delete from usuario");
+            Sql("insert into usuario (idusuario, usuario, password, nombre) values (3, @p0, @p1, @p2)", "ana", "clave", "ANA ROJAS");
         }
 
         [Fact]
         public async Task UsuarioLoginNeedsTheRightPassword()
         {
-            Sql("delete from usuario");
-            Sql("insert into usuario (idusuario, usuario, password, nombre) values (3, @p0, @p1, @p2)", "ana", "clave", "ANA ROJAS");
-            var (status, body) = await Get("api/usuario/login/ana/clave");
+            Ana();
+            var (status, body) = await Send(HttpMethod.Post, "api/usuario/login/ana", "clave");
             Assert.Equal(200, status);
             Assert.Equal("{\"IdUsuario\":3,\"Usuario\":\"ana\",\"Nombre\":\"ANA ROJAS\"}", body);
-            Assert.Equal(404, (await Get("api/usuario/login/ana/otra")).Status);
+            Assert.Equal(404, (await Send(HttpMethod.Post, "api/usuario/login/ana", "otra")).Status);
         }
 
         [Fact]
-        public async Task LoginAnswersAToken()
+        public async Task LoginAnswersATokenForTheRightPasswordOnly()
         {
-            var rsp = await Http.PostAsync("api/login", new StringContent("{\"idUsuario\":\"ana\"}", System.Text.Encoding.UTF8, "application/json"));
+            Ana();
+            Assert.Equal(404, (await Send(HttpMethod.Post, "api/login", new { idUsuario = "ana", password = "otra" })).Status);
+            var rsp = await Http.PostAsync("api/login", new StringContent("{\"idUsuario\":\"ana\",\"password\":\"clave\"}", System.Text.Encoding.UTF8, "application/json"));
             Assert.Equal(201, (int)rsp.StatusCode);
             var token = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(string.Join("", rsp.Headers.GetValues("X-Token"))));
             Assert.StartsWith("SYTATRA-1-ana-", token);
@@ -212,6 +220,10 @@ namespace BridaRia.Tests
                 });
                 Assert.Equal(201, status);
                 Assert.Matches("^\"[0-9]+\"$", body);
+                Assert.Equal(400, (await Send(HttpMethod.Post, route, new { IdSucursal = 1, Total = "x" })).Status);
+                (status, body) = await Refused("compra", () => Send(HttpMethod.Post, route, new { IdSucursal = 1, Total = 5, Detalle = new object[0] }));
+                Assert.Equal(500, status);
+                Assert.Contains("refused", body);
             }
             Assert.Equal(2L, Sql("select count(*) from detcompra d join compra c using (idcompra) where c.idproveedor = @p0", "P9"));
         }

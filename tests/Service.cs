@@ -47,6 +47,14 @@ namespace BridaRia.Tests
             Sql("insert into empresa (idempresa, razonsocial, nit) values (@p0, @p1, @p2)", id, razonSocial, nit);
         }
 
+        // Runs the call while the table refuses every new row, as a failing database does.
+        public static async Task<(int Status, string Body)> Refused(string table, Func<Task<(int Status, string Body)>> call)
+        {
+            Sql($"alter table {table} add constraint refused check (false) not valid");
+            try { return await call(); }
+            finally { Sql($"alter table {table} drop constraint refused"); }
+        }
+
         public static async Task<(int Status, string Body)> Get(string url)
         {
             var rsp = await Http.GetAsync(url);

@@ -25,6 +25,8 @@ namespace Negocio.Base
 
         public List<Entidades.Reports.IonicRptVentas> GetVentasComercialCentralizado(string initDate, string finalDate, int idEmpresa, string idSucursal) { return Ventas("Comercial", initDate, finalDate, idSucursal); }
 
+        public List<Entidades.Reports.IonicRptVentas> GetVentasDistribucionCentralizado(string initDate, string finalDate, int idEmpresa, string idSucursal) { return Ventas("Distribucion", initDate, finalDate, idSucursal); }
+
         public List<Entidades.Reports.IonicRptVentas> GetVentasPuntoCentralizado(string initDate, string finalDate, string idSucursal) { return Ventas("PuntodeVenta", initDate, finalDate, idSucursal); }
     }
 }
