@@ -78,7 +78,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(resp);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 var response = new HttpResponseMessage(HttpStatusCode.NotFound)
                 {

@@ -70,7 +70,7 @@ namespace BridaRia.Controllers
                     lstG = Listares.listAllByIdAlmacen(parametro.IdAlmacenV);
                     if (lstG!=null)
                     {
-                        lstP.AddRange(lstG);
+                        if (lstP == null) lstP = lstG; else lstP.AddRange(lstG);
                     }
 
                 }

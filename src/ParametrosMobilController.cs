@@ -59,10 +59,10 @@ namespace BridaRia.Controllers
                     }
                     catch (Exception ex)
                     {
-                        var message1 = string.Format("Modelo no valido");
-                        HttpResponseMessage response1 = new HttpResponseMessage(HttpStatusCode.BadRequest);
+                        var message1 = Utils.getMessage(ex);
+                        HttpResponseMessage response1 = new HttpResponseMessage(HttpStatusCode.InternalServerError);
                         response1.Content = JsonContent.instance(message1);
-                        response1.ReasonPhrase = "Not Valid";
+                        response1.ReasonPhrase = "Server Error";
                         throw new HttpResponseException(response1);
                     }
                 }
@@ -75,7 +75,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
                 {

@@ -66,7 +66,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
                 {
@@ -111,7 +111,7 @@ namespace BridaRia.Controllers
                         var message = string.Format("Modelo no valido");
                         HttpResponseMessage response1 = new HttpResponseMessage(HttpStatusCode.BadRequest);
                         response1.Content = JsonContent.instance(message);
-                        response1.ReasonPhrase = "Not Valid" + ex.ToString();
+                        response1.ReasonPhrase = "Not Valid " + ex.Message.Replace('\r', ' ').Replace('\n', ' ');
                         throw new HttpResponseException(response1);
                     }
 
@@ -180,7 +180,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
                 {
@@ -230,7 +230,7 @@ namespace BridaRia.Controllers
                         var message = string.Format("Modelo no valido");
                         HttpResponseMessage response1 = new HttpResponseMessage(HttpStatusCode.BadRequest);
                         response1.Content = JsonContent.instance(message);
-                        response1.ReasonPhrase = "Not Valid" + ex.ToString();
+                        response1.ReasonPhrase = "Not Valid " + ex.Message.Replace('\r', ' ').Replace('\n', ' ');
                         throw new HttpResponseException(response1);
                     }
 
@@ -304,7 +304,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(response);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
                 {

@@ -104,9 +104,9 @@ namespace BridaRia.Controllers
                     }
                     catch (Exception ex)
                     {
-                        var message1 = new HttpResponseMessage(HttpStatusCode.BadRequest);
-                        message1.Content = JsonContent.instance(string.Format("Modelo no valido"));
-                        message1.ReasonPhrase = "Not Valid";
+                        var message1 = new HttpResponseMessage(HttpStatusCode.InternalServerError);
+                        message1.Content = JsonContent.instance(Utils.getMessage(ex));
+                        message1.ReasonPhrase = "Server Error";
                         throw new HttpResponseException(message1);
                     }
                 }

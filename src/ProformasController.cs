@@ -36,10 +36,10 @@ namespace BridaRia.Controllers
                     }
                     catch (Exception ex)
                     {
-                        var notValid = new HttpResponseMessage(HttpStatusCode.BadRequest);
-                        notValid.Content = JsonContent.instance(string.Format("Modelo no valido"));
-                        notValid.ReasonPhrase = "Not Valid";
-                        throw new HttpResponseException(notValid);
+                        var serverError = new HttpResponseMessage(HttpStatusCode.InternalServerError);
+                        serverError.Content = JsonContent.instance(Utils.getMessage(ex));
+                        serverError.ReasonPhrase = "Server Error";
+                        throw new HttpResponseException(serverError);
                     }
 
                 }
@@ -52,7 +52,7 @@ namespace BridaRia.Controllers
                 }
 
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
                 {

@@ -78,7 +78,7 @@ namespace BridaRia.Controllers
                     {
                         var resp = new HttpResponseMessage(HttpStatusCode.BadRequest);
                         resp.Content = JsonContent.instance(string.Format("Modelo no valido"));
-                        resp.ReasonPhrase = "Not Valid" + ex.ToString();
+                        resp.ReasonPhrase = "Not Valid " + ex.Message.Replace('\r', ' ').Replace('\n', ' ');
                         throw new HttpResponseException(resp);
                     }
 
@@ -92,7 +92,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(resp);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
                 {
@@ -140,7 +140,7 @@ namespace BridaRia.Controllers
                     throw new HttpResponseException(resp);
                 }
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is HttpResponseException))
             {
                 throw new HttpResponseException(new HttpResponseMessage(HttpStatusCode.NotFound)
                 {

@@ -57,6 +57,10 @@ namespace BridaRia.Tests
                 Detalle = new[] { new { IdProducto = "A1", Cantidad = 2, Precio = 5.5 } } });
             Assert.Equal(201, status);
             Assert.Equal(11m, Sql("select sum(cantidad * precio) from detproforma where idproforma = @p0", long.Parse(JsonSerializer.Deserialize<string>(body))));
+            Assert.Equal(400, (await Send(HttpMethod.Post, "api/proformas", new { IdCliente = "C1", Total = "x" })).Status);
+            (status, body) = await Refused("proforma", () => Send(HttpMethod.Post, "api/proformas", new { IdCliente = "C1", Total = 5, Detalle = new object[0] }));
+            Assert.Equal(500, status);
+            Assert.Contains("refused", body);
         }
 
         [Fact]
@@ -70,6 +74,8 @@ namespace BridaRia.Tests
                 Detalle = new[] { new { IdProducto = "A1", Cantidad = 6 } } });
             Assert.Equal(201, status);
             var id = JsonSerializer.Deserialize<string>(body);
+            Assert.Equal(400, (await Send(HttpMethod.Post, "api/traspaso", new { IdAlmacenOrigen = "x" })).Status);
+            Assert.Equal(400, (await Send(HttpMethod.Put, "api/traspaso/" + id, new { IdTraspaso = "x" })).Status);
 
             (status, body) = await Get("api/traspaso/list/10");
             Assert.Equal(200, status);

@@ -35,6 +35,8 @@ namespace BridaRia.Tests
             Assert.Equal(201, status);
             Assert.Equal("\"IMEI-1\"", body);
             Assert.Contains("\"IdUsuario\":11,\"IdAlmacenP\":3,\"IdAlmacenV\":4,\"IdDosificacion\":600,\"Estado\":0", (await Get("api/parametrosmobil/IMEI-1")).Body);
+            Assert.Equal(400, (await Send(HttpMethod.Post, "api/parametrosmobil", new { IdCodigo = "IMEI-1", Estado = "x" })).Status);
+            Assert.Equal(404, (await Get("api/parametrosmobil/IMEI-9")).Status);
         }
 
         [Fact]
@@ -78,8 +80,8 @@ namespace BridaRia.Tests
                 var (status, body) = await Get(route);
                 Assert.Equal(200, status);
                 Assert.Equal("{\"IdProducto\":\"B2\",\"Descripcion\":\"AZUCAR\",\"Precio\":7.00}", body);
+                Assert.Equal(404, (await Get(route.Replace("B2", "ZZ"))).Status);
             }
-            Assert.Equal(404, (await Get("api/product/byId/ZZ")).Status);
         }
 
         [Fact]
@@ -101,6 +103,9 @@ namespace BridaRia.Tests
             Assert.Equal(200, (await Send(HttpMethod.Post, "api/productLocal/sync", new { IdProducto = "7", Descripcion = "SOPA DE MANI", Impresora = "cocina", Precio = 15, Estado = 1 })).Status);
             var body = (await Get("api/productLocal/")).Body;
             Assert.Equal("[{\"IdProducto\":\"7\",\"Descripcion\":\"SOPA DE MANI\",\"Impresora\":\"cocina\",\"Precio\":15.00,\"Estado\":1,\"statusType\":0}]", body);
+            var (status, error) = await Refused("productolocal", () => Send(HttpMethod.Post, "api/productLocal/sync", new { IdProducto = "8", Estado = 1 }));
+            Assert.Equal(500, status);
+            Assert.Contains("refused", error);
         }
 
         [Fact]
@@ -118,6 +123,9 @@ namespace BridaRia.Tests
             Assert.Contains("\"IdProducto\":\"A1\"", body);
             Assert.Contains("\"IdProducto\":\"B2\"", body);
             Assert.DoesNotContain("C3", body);
+
+            Sql("delete from listaprecioproducto where idalmacen = 1");
+            Assert.Contains("\"IdProducto\":\"B2\"", (await Get("api/listaprecioproducto/IMEI-1")).Body);
         }
 
         [Fact]
@@ -162,6 +170,7 @@ namespace BridaRia.Tests
             Assert.Equal(202, status);
             Assert.Equal("\"500\"", body);
             Assert.Contains("\"NroFactura\":11", (await Get("api/dosificacion/IMEI-1")).Body);
+            Assert.Equal(400, (await Send(HttpMethod.Put, "api/dosificacion/actualizar/500", new { IdDosificacion = 500, NroFactura = "x" })).Status);
         }
 
         [Fact]

@@ -52,6 +52,7 @@ namespace BridaRia.Tests
             Sql("delete from comandalocal");
             Sql("insert into comandalocal (idcomanda, descripcion, impresora) values ('01', @p0, 'cocina'), ('02', @p1, 'bar')", "COCINA", "BAR");
             Assert.Equal((201, "\"IMEI-1\""), await Send(HttpMethod.Post, "api/print/test/", new { IdCodigo = "IMEI-1" }));
+            Assert.Equal(400, (await Send(HttpMethod.Post, "api/print/test/", new { IdCodigo = "IMEI-1", Estado = "x" })).Status);
             foreach (var printer in new[] { "cocina", "bar" })
                 Assert.Contains("(Impresora: " + printer + ")", Assert.Single(Printed(printer)));
         }
