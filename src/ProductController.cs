@@ -55,7 +55,7 @@ namespace BridaRia.Controllers
                 objLstPrducts = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenP);
                 objLstPrducts2 = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenV);
 
-                objLstPrducts.AddRange(objLstPrducts2);
+                if (objLstPrducts == null) objLstPrducts = objLstPrducts2; else if (objLstPrducts2 != null) objLstPrducts.AddRange(objLstPrducts2);
                 
 
                 if (objLstPrducts != null)

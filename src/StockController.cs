@@ -32,9 +32,9 @@ namespace BridaRia.Controllers
                     listVendedorStock = _stock.GetStock(parametrosVendedors.IdAlmacenP);
                     listAlmacenStock = _stock.GetStock(parametrosVendedors.IdAlmacenV);
                     if (listAlmacenStock != null)
-                    { listVendedorStock.AddRange(listAlmacenStock); }
+                    { if (listVendedorStock == null) listVendedorStock = listAlmacenStock; else listVendedorStock.AddRange(listAlmacenStock); }
                 }
-                listVendedorStock = listVendedorStock.Where(obj => obj.IdProducto != null).ToList();
+                listVendedorStock = listVendedorStock?.Where(obj => obj.IdProducto != null).ToList();
 
                 if (listVendedorStock != null)
                     response = Request.CreateResponse(HttpStatusCode.OK, listVendedorStock);

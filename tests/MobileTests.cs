@@ -58,6 +58,9 @@ namespace BridaRia.Tests
             Assert.Contains("ARROZ", body);
             Assert.Contains("AZUCAR", body);
             Assert.DoesNotContain("SAL", body);
+
+            Sql("delete from stock where idalmacen = 2");
+            Assert.Contains("ARROZ", (await Get("api/product/list/10")).Body);
         }
 
         [Fact]
