@@ -24,6 +24,7 @@ namespace BridaRia.Tests
             var (status, body) = await Get("api/parametrosmobil/IMEI-1");
             Assert.Equal(200, status);
             Assert.Contains("\"IdCodigo\":\"IMEI-1\",\"IdUsuario\":10,\"IdAlmacenP\":1,\"IdAlmacenV\":2,\"IdDosificacion\":500,\"Estado\":1", body);
+            Assert.Equal(404, (await Get("api/parametrosmobil/IMEI-9")).Status);
         }
 
         [Fact]
@@ -36,7 +37,6 @@ namespace BridaRia.Tests
             Assert.Equal("\"IMEI-1\"", body);
             Assert.Contains("\"IdUsuario\":11,\"IdAlmacenP\":3,\"IdAlmacenV\":4,\"IdDosificacion\":600,\"Estado\":0", (await Get("api/parametrosmobil/IMEI-1")).Body);
             Assert.Equal(400, (await Send(HttpMethod.Post, "api/parametrosmobil", new { IdCodigo = "IMEI-1", Estado = "x" })).Status);
-            Assert.Equal(404, (await Get("api/parametrosmobil/IMEI-9")).Status);
         }
 
         [Fact]
