@@ -14,12 +14,12 @@ namespace BridaRia.Controllers
         {
             try
             {
-                Negocio.Base.Company DatosSucursal = new Negocio.Base.Company();
-                Entidades.Base.Company Sucursal = new Entidades.Base.Company();
-                Sucursal = DatosSucursal.Search();
+                Negocio.Base.Company DatosEmpresa = new Negocio.Base.Company();
+                Entidades.Base.Company Empresa = new Entidades.Base.Company();
+                Empresa = DatosEmpresa.Search();
 
-                if (Sucursal != null)                    
-                    return Sucursal;
+                if (Empresa != null)                    
+                    return Empresa;
                 else
                 {
                     var response = new HttpResponseMessage(HttpStatusCode.NotFound)

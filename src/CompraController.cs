@@ -20,10 +20,10 @@ namespace BridaRia.Controllers
                 {
                     try
                     {
-                        Negocio.Inventario.Compra ltr = new Negocio.Inventario.Compra();
+                        Negocio.Inventario.Compra objNegCompra = new Negocio.Inventario.Compra();
 
                         objCompra.StatusType = StatusType.Activo;
-                        ltr.Save(objCompra);
+                        objNegCompra.Save(objCompra);
                         var response = Request.CreateResponse(HttpStatusCode.Created, objCompra.IdCompra.ToString());
 
                         response.Headers.Location = new Uri(Url.Link("DefaultApi", new { id = objCompra.IdCompra.ToString() }));

@@ -17,10 +17,10 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Cuentas CuentasNoGe = new Negocio.Base.Cuentas();
-                List<Cuentas> objLstNotificacion = new List<Cuentas>();
-                objLstNotificacion = CuentasNoGe.GetCuentas();
-                if (objLstNotificacion != null)
-                    return objLstNotificacion;
+                List<Cuentas> objLstCuentas = new List<Cuentas>();
+                objLstCuentas = CuentasNoGe.GetCuentas();
+                if (objLstCuentas != null)
+                    return objLstCuentas;
                 var message = string.Format("No existen registros");
                 HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.NotFound);
                 response.Content = JsonContent.instance(message);

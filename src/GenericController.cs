@@ -18,7 +18,7 @@ namespace BridaRia.Controllers
             try
             {
                 var genericData = new Negocio.Base.Generic();
-                var data = genericData.GetQuey(tipo, parametros);
+                var data = genericData.GetQuery(tipo, parametros);
                 if (data != null)
                     return data;
                 else

@@ -21,11 +21,11 @@ namespace BridaRia.Controllers
 
                     try
                     {
-                        Negocio.Inventario.InventarioMovil ltr = new Negocio.Inventario.InventarioMovil();
+                        Negocio.Inventario.InventarioMovil objNegInventario = new Negocio.Inventario.InventarioMovil();
 
                         objInventario.statusType = StatusType.Activo;
 
-                        ltr.Save(objInventario);
+                        objNegInventario.Save(objInventario);
                         var response = Request.CreateResponse(HttpStatusCode.Created, objInventario.IdRegistro.ToString());
 
                         response.Headers.Location = new Uri(Url.Link("DefaultApi", new { id = objInventario.IdRegistro.ToString() }));

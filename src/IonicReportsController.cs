@@ -388,24 +388,24 @@ namespace BridaRia.Controllers
         {
             Company objCompany;
             Negocio.Base.IonicRptInventario objConn;
-            List<IonicRptInventario> objCompras;
+            List<IonicRptInventario> objInventario;
             try
             {
                 objCompany = new Negocio.Base.Company().Search();
                 objConn = new Negocio.Base.IonicRptInventario();
-                objCompras = new List<Entidades.Reports.IonicRptInventario>();
+                objInventario = new List<Entidades.Reports.IonicRptInventario>();
 
                 if (tipoInfraestructura.Equals(Helpers.Enumerator.IonicRptInfraestructura.Local.ToString()))
                 {
-                    objCompras = objConn.GetInventario();
+                    objInventario = objConn.GetInventario();
                 }
                 else
                 {
-                    objCompras = objConn.GetInventarioCentralizado(strIdSucursal);
+                    objInventario = objConn.GetInventarioCentralizado(strIdSucursal);
                 }
 
-                if (objCompras != null)
-                    return objCompras;
+                if (objInventario != null)
+                    return objInventario;
                 else
                 {
                     var resp = new HttpResponseMessage(HttpStatusCode.NotFound);

@@ -15,10 +15,10 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.ParametroMobil ParametroMobilNoGetEnt = new Negocio.Base.ParametroMobil();
-                ParametroMobil objNotification = new ParametroMobil();
-                objNotification = ParametroMobilNoGetEnt.searchAllofDefault(id);
-                if (objNotification != null)
-                    return objNotification;
+                ParametroMobil objParametroMobil = new ParametroMobil();
+                objParametroMobil = ParametroMobilNoGetEnt.searchAllofDefault(id);
+                if (objParametroMobil != null)
+                    return objParametroMobil;
                 var message = string.Format("No existen registros");
                 HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.NotFound);
                 response.Content = JsonContent.instance(message);
@@ -36,7 +36,7 @@ namespace BridaRia.Controllers
         }
 
         [HttpPost]
-        public HttpResponseMessage ActualizarNotificacion(ParametroMobil objParametroMobil)
+        public HttpResponseMessage ActualizarParametroMobil(ParametroMobil objParametroMobil)
         {
             try
             {

@@ -397,7 +397,7 @@ namespace BridaRia.Controllers
 
         [HttpPost]
         [Route("api/pedidomovil/appcliente")]
-        public HttpResponseMessage PostValue2(PedidoMovil objPedido)
+        public HttpResponseMessage PostValueAppCliente(PedidoMovil objPedido)
         {
             if (ModelState.IsValid)
             {

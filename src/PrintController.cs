@@ -117,7 +117,7 @@ namespace BridaRia.Controllers
 
                     var Impresoras = objList.Where(objLocal => objLocal.Impresora != null).Select(objLocal => objLocal.Impresora).Distinct().ToList();
                     List<RptPedidoFood> objLstDy = null;
-                    foreach (var objImpresoras in Impresoras)
+                    foreach (var objImpresora in Impresoras)
                         try
                         {
                             objLstDy = new List<RptPedidoFood>();
@@ -125,7 +125,7 @@ namespace BridaRia.Controllers
                             foreach (var detObject in objP.CollectionDetailOrder)
                             {
 
-                                ProductLocal objProduct = objList.Where(objLocal => objLocal.IdProducto == detObject.IdProducto & objLocal.Impresora == objImpresoras).FirstOrDefault();
+                                ProductLocal objProduct = objList.Where(objLocal => objLocal.IdProducto == detObject.IdProducto & objLocal.Impresora == objImpresora).FirstOrDefault();
                                 if (objProduct != null)
                                 {
                                     RptPedidoFood RptPedidoFood = new RptPedidoFood();
@@ -141,7 +141,7 @@ namespace BridaRia.Controllers
                                 }
                             }
                     
-                            RptComanda reprt = new RptComanda(objP, objImpresoras, objLstDy);
+                            RptComanda reprt = new RptComanda(objP, objImpresora, objLstDy);
 
                         }
                         catch (Exception ex)
@@ -150,7 +150,7 @@ namespace BridaRia.Controllers
                             NotificacionLocal notificationLocal = new NotificacionLocal();
 
                             notificationLocal.Tipo = "ERROR";
-                            notificationLocal.Descripcion = "No se pudo imprimir la comanda del Pedido #" +objOrder.IdPedido+" - ("+ objOrder.Descripcion+")Impresora:"+ objImpresoras;
+                            notificationLocal.Descripcion = "No se pudo imprimir la comanda del Pedido #" +objOrder.IdPedido+" - ("+ objOrder.Descripcion+")Impresora:"+ objImpresora;
                             notificationLocal.Estado = 1;
                             notificationLocal.IdUsuario = objOrder.IdVendedor;
 

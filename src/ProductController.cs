@@ -18,10 +18,10 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Product ProductNoGetEnt = new Negocio.Base.Product();
-                List<Product> objLstPrducts = new List<Product>();
-                objLstPrducts = ProductNoGetEnt.listAll();
-                if (objLstPrducts != null)
-                    return objLstPrducts;
+                List<Product> objLstProducts = new List<Product>();
+                objLstProducts = ProductNoGetEnt.listAll();
+                if (objLstProducts != null)
+                    return objLstProducts;
                 var message = string.Format("No existen registros");
                 HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.NotFound);
                 response.Content = JsonContent.instance(message);
@@ -48,19 +48,19 @@ namespace BridaRia.Controllers
             {
                 ParametroMobil objParMobil = new Negocio.Base.ParametroMobil().searchByIdVendedor(IdVendedor);
                 Negocio.Base.Product ProductNoGetEnt = new Negocio.Base.Product();
-                List<Product> objLstPrducts = new List<Product>();
-                List<Product> objLstPrducts2 = new List<Product>();
+                List<Product> objLstProducts = new List<Product>();
+                List<Product> objLstProducts2 = new List<Product>();
 
 
-                objLstPrducts = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenP);
-                objLstPrducts2 = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenV);
+                objLstProducts = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenP);
+                objLstProducts2 = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenV);
 
-                if (objLstPrducts == null) objLstPrducts = objLstPrducts2; else if (objLstPrducts2 != null) objLstPrducts.AddRange(objLstPrducts2);
+                if (objLstProducts == null) objLstProducts = objLstProducts2; else if (objLstProducts2 != null) objLstProducts.AddRange(objLstProducts2);
                 
 
-                if (objLstPrducts != null)
+                if (objLstProducts != null)
 
-                    objR = Request.CreateResponse(HttpStatusCode.OK, objLstPrducts);
+                    objR = Request.CreateResponse(HttpStatusCode.OK, objLstProducts);
                 else
                     objR = Request.CreateResponse(HttpStatusCode.NotFound, "Productos No Encontrados.!");
 
@@ -91,12 +91,12 @@ namespace BridaRia.Controllers
 
                 Negocio.Base.Product ProductNoGetEnt = new Negocio.Base.Product();
                 ParametroMobil objParMobil = new Negocio.Base.ParametroMobil().searchAllofDefault(imei);
-                List<Product> objLstPrducts = new List<Product>();
+                List<Product> objLstProducts = new List<Product>();
 
-                objLstPrducts = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenP);
+                objLstProducts = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenP);
 
-                if (objLstPrducts != null)
-                    return objLstPrducts;
+                if (objLstProducts != null)
+                    return objLstProducts;
                 var message = string.Format("No existen registros");
                 HttpResponseMessage response = new HttpResponseMessage(HttpStatusCode.NotFound);
                 response.Content = JsonContent.instance(message);

@@ -16,7 +16,7 @@ namespace BridaRia.Controllers
         {
             try
             {
-                List<Entidades.Distribucion.Ruta> _lista = new Negocio.Distribucion.Rutas().GetCuentas();
+                List<Entidades.Distribucion.Ruta> _lista = new Negocio.Distribucion.Rutas().GetRutas();
                 if (_lista != null)
                     return _lista;
                 else

@@ -17,14 +17,14 @@ namespace BridaRia.Controllers
         public List<TiempoLocal> GetValues()
         {
             Negocio.Base.TiempoLocal objConn;
-            List<TiempoLocal> objMovimientos;
+            List<TiempoLocal> objTiempos;
             try
             {
                 objConn = new Negocio.Base.TiempoLocal();
-                objMovimientos = new List<Entidades.Base.TiempoLocal>();
-                objMovimientos = objConn.GetTiemposLocal();
-                if (objMovimientos != null)
-                    return objMovimientos;
+                objTiempos = new List<Entidades.Base.TiempoLocal>();
+                objTiempos = objConn.GetTiemposLocal();
+                if (objTiempos != null)
+                    return objTiempos;
                 else
                 {
                     var resp = new HttpResponseMessage(HttpStatusCode.NotFound);

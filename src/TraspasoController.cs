@@ -60,7 +60,7 @@ namespace BridaRia.Controllers
                     try
                     {
 
-                        Negocio.Distribucion.Traspaso ltr = new Negocio.Distribucion.Traspaso();
+                        Negocio.Distribucion.Traspaso objNegTraspaso = new Negocio.Distribucion.Traspaso();
                         Negocio.Base.Company cmpdt = new Negocio.Base.Company();
                         Entidades.Base.Company cmp;
 
@@ -68,7 +68,7 @@ namespace BridaRia.Controllers
 
                         objTraspaso.statusType = StatusType.Activo;
                         objTraspaso.Descripcion = "TRASPASO DESDE MOVIL";
-                        ltr.Save(objTraspaso, cmp);
+                        objNegTraspaso.Save(objTraspaso, cmp);
                         var response = Request.CreateResponse(HttpStatusCode.Created, objTraspaso.IdTraspaso.ToString());
 
                         response.Headers.Location = new Uri(Url.Link("DefaultApi", new { id = objTraspaso.IdTraspaso.ToString() }));
@@ -114,11 +114,11 @@ namespace BridaRia.Controllers
                 if (ModelState.IsValid)
                 {
                     Negocio.Base.Company cmpdt = new Negocio.Base.Company();
-                    Negocio.Distribucion.Traspaso ltr = new Negocio.Distribucion.Traspaso();
+                    Negocio.Distribucion.Traspaso objNegTraspaso = new Negocio.Distribucion.Traspaso();
                     objTraspaso.statusType = StatusType.rConsolidarMovil;
                     try
                     {
-                        ltr.ConsolidarTraspaso(objTraspaso);
+                        objNegTraspaso.ConsolidarTraspaso(objTraspaso);
                         var response = Request.CreateResponse(HttpStatusCode.Accepted, objTraspaso.IdTraspaso.ToString());
 
                         response.Headers.Location = new Uri(Url.Link("DefaultApi", new { controller = "traspaso", id = objTraspaso.IdTraspaso.ToString() }));

@@ -25,9 +25,9 @@ namespace BridaRia.Controllers
                     try
                     {
 
-                        Negocio.Inventario.Compra ltr = new Negocio.Inventario.Compra();
+                        Negocio.Inventario.Compra objNegCompra = new Negocio.Inventario.Compra();
                         objCompra.StatusType = StatusType.Activo;
-                        ltr.Save(objCompra);
+                        objNegCompra.Save(objCompra);
                         var response = Request.CreateResponse(HttpStatusCode.Created, objCompra.IdCompra.ToString());
 
                         response.Headers.Location = new Uri(Url.Link("DefaultApi", new { id = objCompra.IdCompra.ToString() }));
@@ -71,12 +71,12 @@ namespace BridaRia.Controllers
             try
             {
 
-                User lst;
-                lst = new Negocio.Base.Usuario().Login(usuario, password);
-                if (lst != null)
+                User objUsuario;
+                objUsuario = new Negocio.Base.Usuario().Login(usuario, password);
+                if (objUsuario != null)
                 {
 
-                    rsp = Request.CreateResponse(HttpStatusCode.OK, lst);
+                    rsp = Request.CreateResponse(HttpStatusCode.OK, objUsuario);
 
                 }
                 else

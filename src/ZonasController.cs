@@ -19,9 +19,9 @@ namespace BridaRia.Controllers
         {
             try
             {
-                Negocio.Base.Zonas ac = new Negocio.Base.Zonas();
+                Negocio.Base.Zonas objNegZonas = new Negocio.Base.Zonas();
                 List<Entidades.Base.Zonas> lst = new List<Entidades.Base.Zonas>();
-                lst = ac.GetZonas();
+                lst = objNegZonas.GetZonas();
                 if (lst != null)
                 {
                     return lst;

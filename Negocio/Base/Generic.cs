@@ -5,7 +5,7 @@ namespace Negocio.Base
     public class Generic
     {
         // Corre la consulta guardada numero tipo con los parametros separados por comas (@p0, @p1 ...).
-        public object GetQuey(int tipo, string parametros)
+        public object GetQuery(int tipo, string parametros)
         {
             var sql = Conexion.Scalar("select consulta from consultas where idconsulta = @p0", tipo) as string;
             if (sql == null)
