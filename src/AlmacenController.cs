@@ -16,8 +16,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Almacen DatosAlmacen = new Negocio.Base.Almacen();
-                List<Entidades.Base.Almacen> Almacen = new List<Entidades.Base.Almacen>();
-                Almacen = DatosAlmacen.GetAlmacenes();
+                List<Entidades.Base.Almacen> Almacen = DatosAlmacen.GetAlmacenes();
 
                 if (Almacen != null)
                     return Almacen;

@@ -18,7 +18,6 @@ namespace BridaRia.Controllers
             try
             {
                 objConn = new Negocio.Base.ClienteVenta();
-                objClienteVenta = new Entidades.Base.ClienteVenta();
                 objClienteVenta = objConn.searchByNit(id);
 
                 if (objClienteVenta != null)

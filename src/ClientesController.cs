@@ -18,8 +18,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Clientes clt = new Negocio.Base.Clientes();
-                Entidades.Base.Clientes cltes = new Entidades.Base.Clientes();
-                cltes = clt.Search(id);
+                Entidades.Base.Clientes cltes = clt.Search(id);
 
                 if (cltes != null)
                     return cltes;
@@ -53,8 +52,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Clientes clt = new Negocio.Base.Clientes();
-                List<Entidades.Base.Clientes> clientes = new List<Entidades.Base.Clientes>();
-                clientes = clt.listAll();
+                List<Entidades.Base.Clientes> clientes = clt.listAll();
 
                 if (clientes != null)
                     return clientes;
@@ -88,8 +86,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Clientes clt = new Negocio.Base.Clientes();
-                List<Entidades.Base.Clientes> clientes = new List<Entidades.Base.Clientes>();
-                clientes = clt.listClientesMegaTracking(tipo, grupo, zona, localidad, ruta, fechaIni, fechaFin);
+                List<Entidades.Base.Clientes> clientes = clt.listClientesMegaTracking(tipo, grupo, zona, localidad, ruta, fechaIni, fechaFin);
 
                 if (clientes != null)
                     return clientes;
@@ -123,8 +120,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Clientes clt = new Negocio.Base.Clientes();
-                List<Entidades.Base.Clientes> clientes = new List<Entidades.Base.Clientes>();
-                clientes = clt.GetProveedores();
+                List<Entidades.Base.Clientes> clientes = clt.GetProveedores();
 
                 if (clientes != null)
                     return clientes;
@@ -158,8 +154,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.ClientesResumido clt = new Negocio.Base.ClientesResumido();
-                List<Entidades.Base.ClientesResumido> clientes = new List<Entidades.Base.ClientesResumido>();
-                clientes = clt.listAll();
+                List<Entidades.Base.ClientesResumido> clientes = clt.listAll();
 
                 if (clientes != null)
                     return clientes;
@@ -195,8 +190,7 @@ namespace BridaRia.Controllers
                 VendedorDistribucion vend = new Negocio.Distribucion.VendedorDistribucion().SearchByImei(imei);
 
                 Negocio.Base.Clientes clt = new Negocio.Base.Clientes();
-                List<Entidades.Base.Clientes> clientes = new List<Entidades.Base.Clientes>();
-                clientes = clt.listAllFilter(vend.idSucursal);
+                List<Entidades.Base.Clientes> clientes = clt.listAllFilter(vend.idSucursal);
 
                 if (clientes != null)
                     return clientes;
@@ -246,16 +240,16 @@ namespace BridaRia.Controllers
                             neg.Save(objCliente);
 
                             string retorno = "1";
-                            var response = Request.CreateResponse(HttpStatusCode.Created, retorno.ToString());
-                            response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + retorno.ToString());
+                            var response = Request.CreateResponse(HttpStatusCode.Created, retorno);
+                            response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + retorno);
 
                             return response;
                         }
                         else
                         {
                             string retorno = "2";
-                            var response = Request.CreateResponse(HttpStatusCode.Created, retorno.ToString());
-                            response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + retorno.ToString());
+                            var response = Request.CreateResponse(HttpStatusCode.Created, retorno);
+                            response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + retorno);
 
                             return response;
                         }
@@ -315,8 +309,8 @@ namespace BridaRia.Controllers
                             neg.Insertar_Cliente_App(objCliente);
 
                             string retorno = "1";
-                            var response = Request.CreateResponse(HttpStatusCode.Created, retorno.ToString());
-                            response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + retorno.ToString());
+                            var response = Request.CreateResponse(HttpStatusCode.Created, retorno);
+                            response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + retorno);
 
                             return response;
 
@@ -324,8 +318,8 @@ namespace BridaRia.Controllers
                         else
                         {
                             string retorno = "1";
-                            var response = Request.CreateResponse(HttpStatusCode.Created, retorno.ToString());
-                            response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + retorno.ToString());
+                            var response = Request.CreateResponse(HttpStatusCode.Created, retorno);
+                            response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + retorno);
 
                             return response;
                         }
@@ -380,8 +374,8 @@ namespace BridaRia.Controllers
                         neg.Actualizar_Cliente_App(objCliente);
 
                         string retorno = "1";
-                        var response = Request.CreateResponse(HttpStatusCode.Created, retorno.ToString());
-                        response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + retorno.ToString());
+                        var response = Request.CreateResponse(HttpStatusCode.Created, retorno);
+                        response.Headers.Location = new Uri(Request.RequestUri.AbsoluteUri + "/" + retorno);
 
                         return response;
                     }

@@ -21,8 +21,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.ComandaLocal DatosComandaLocal = new Negocio.Base.ComandaLocal();
-                List<Entidades.Base.ComandaLocal> ComandaLocal = new List<Entidades.Base.ComandaLocal>();
-                ComandaLocal = DatosComandaLocal.GetComandaLocal();
+                List<Entidades.Base.ComandaLocal> ComandaLocal = DatosComandaLocal.GetComandaLocal();
 
                 if (ComandaLocal != null)
                     return ComandaLocal;
@@ -58,8 +57,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.ComandaLocal DatosComandaLocal = new Negocio.Base.ComandaLocal();
-                List<Entidades.Base.ComandaLocal> ListComanda = new List<Entidades.Base.ComandaLocal>();
-                ListComanda = DatosComandaLocal.GetComandaLocal();
+                List<Entidades.Base.ComandaLocal> ListComanda = DatosComandaLocal.GetComandaLocal();
 
                 ComandaLocal Comanda;
 
@@ -67,11 +65,8 @@ namespace BridaRia.Controllers
                 foreach (ManagementBaseObject printer in searcher.Get())
                 {
                     object printerName = printer.GetPropertyValue("Name");
-                    var status = printer.GetPropertyValue("Status");
                     bool isDefault = Convert.ToBoolean(printer.GetPropertyValue("Default"));
                     bool isNetworkPrinter = Convert.ToBoolean(printer.GetPropertyValue("Network"));
-                    var printerAvailability = printer.GetPropertyValue("Availability");
-                    var printerStatus = printer.GetPropertyValue("PrinterStatus");
 
                     if (isDefault || isNetworkPrinter)
                     {

@@ -15,8 +15,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Company DatosEmpresa = new Negocio.Base.Company();
-                Entidades.Base.Company Empresa = new Entidades.Base.Company();
-                Empresa = DatosEmpresa.Search();
+                Entidades.Base.Company Empresa = DatosEmpresa.Search();
 
                 if (Empresa != null)                    
                     return Empresa;

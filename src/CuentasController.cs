@@ -17,8 +17,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Cuentas CuentasNoGe = new Negocio.Base.Cuentas();
-                List<Cuentas> objLstCuentas = new List<Cuentas>();
-                objLstCuentas = CuentasNoGe.GetCuentas();
+                List<Cuentas> objLstCuentas = CuentasNoGe.GetCuentas();
                 if (objLstCuentas != null)
                     return objLstCuentas;
                 var message = string.Format("No existen registros");

@@ -14,15 +14,13 @@ namespace BridaRia.Controllers
         public HttpResponseMessage GetValue(string id)
         {
             HttpResponseMessage response = null;
-            string currentUser = User.Identity.Name;
             try
             {
                 Negocio.Base.Dossage _negocio = new Negocio.Base.Dossage();
                 ParametroMobil _param = new Negocio.Base.ParametroMobil().searchAllofDefault(id);
                 if (_param.IdDosificacion > 0 & _param.Estado == 1)
                 {
-                    Dossage _data = new Entidades.Base.Dossage();
-                    _data = _negocio.GetByIdDosificacion(_param.IdDosificacion);
+                    Dossage _data = _negocio.GetByIdDosificacion(_param.IdDosificacion);
                     if (_data != null)
                     {
                         if (DateTime.Now <= _data.FechaLimite)

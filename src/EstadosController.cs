@@ -17,8 +17,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Estados _estados = new Negocio.Base.Estados();
-                List<Estados> _list = new List<Estados>();
-                _list = _estados.GetEstados();
+                List<Estados> _list = _estados.GetEstados();
                 if (_list != null)
                     return _list;
                 else

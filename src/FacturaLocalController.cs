@@ -91,20 +91,16 @@ namespace BridaRia.Controllers
             {
                 var objJsonSyncFacturaLocal = new JsonSyncFacturaLocal();
                 var dosif = new Negocio.Base.Dossage();
-                var listDosificaciones = new List<Dossage>();
-                listDosificaciones = dosif.GetDosificacionForSync();
+                var listDosificaciones = dosif.GetDosificacionForSync();
 
                 var turnoLocal = new Negocio.Base.TurnoLocal();
-                var listTurnosLocales = new List<TurnoLocal>();
-                listTurnosLocales = turnoLocal.GetTurnoLocalForSync();
+                var listTurnosLocales = turnoLocal.GetTurnoLocalForSync();
 
                 var factura = new Negocio.Base.FacturaLocal();
-                var listFacturas = new List<FacturaLocal>();
-                listFacturas = factura.GetFacturaLocalForSync();
+                var listFacturas = factura.GetFacturaLocalForSync();
 
                 var detFactura = new Negocio.Base.DetFacturaLocal();
-                var listDetFactura = new List<DetFacturaLocal>();
-                listDetFactura = detFactura.GetDetFacturaLocalForSync();
+                var listDetFactura = detFactura.GetDetFacturaLocalForSync();
 
                 objJsonSyncFacturaLocal.ListDosificaciones = listDosificaciones;
                 objJsonSyncFacturaLocal.ListTurnosLocales = listTurnosLocales;

@@ -20,8 +20,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.FotoProducto fotoProducto = new Negocio.Base.FotoProducto();
-                List<Entidades.Base.FotoProducto> lst = new List<Entidades.Base.FotoProducto>();
-                lst = fotoProducto.ListAll();
+                List<Entidades.Base.FotoProducto> lst = fotoProducto.ListAll();
                 if (lst != null)
                 {
                     return lst;

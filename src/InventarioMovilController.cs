@@ -34,7 +34,7 @@ namespace BridaRia.Controllers
                     catch (Exception ex)
                     {
                         var resp = new HttpResponseMessage(HttpStatusCode.BadRequest);
-                        resp.Content = JsonContent.instance(string.Format("" + ex.ToString() + ""));
+                        resp.Content = JsonContent.instance(ex.ToString());
                         resp.ReasonPhrase = "Not Valid";
                         throw new HttpResponseException(resp);
                     }

@@ -22,7 +22,6 @@ namespace BridaRia.Controllers
             try
             {
                 objConn = new Negocio.Base.IonicRptCompras();
-                objCompras = new List<Entidades.Reports.IonicRptCompras>();
 
                 if (tipoInfraestructura.Equals(Helpers.Enumerator.IonicRptInfraestructura.Local.ToString()))
                 {
@@ -64,7 +63,6 @@ namespace BridaRia.Controllers
             try
             {
                 objConn = new Negocio.Base.IonicRptTotales();
-                objCompras = new Entidades.Reports.IonicRptTotales();
 
                 if (tipoInfraestructura.Equals(Helpers.Enumerator.IonicRptInfraestructura.Local.ToString()))
                 {
@@ -290,15 +288,11 @@ namespace BridaRia.Controllers
         [Route("api/ionicreports/resumen/{tipo}/{initDate}/{finalDate}/{tipoInfraestructura}")]
         public string GetResumen(string tipo, string initDate, string finalDate, string tipoInfraestructura)
         {
-            Company objCompany;
             Negocio.Base.IonicRptResumen objConn;
             string strQueryResumen;
             try
             {
-                objCompany = new Negocio.Base.Company().Search();
                 objConn = new Negocio.Base.IonicRptResumen();
-                strQueryResumen = "";
-
                 strQueryResumen = objConn.GetResultado(initDate, finalDate, tipo);
 
                 if (strQueryResumen != null && strQueryResumen.Length > 0)
@@ -335,7 +329,6 @@ namespace BridaRia.Controllers
             {
                 objCompany = new Negocio.Base.Company().Search();
                 objFacturas = new Negocio.Base.IonicRptFacturas();
-                objListFact = new List<IonicRptFacturas>();
 
                 if (tipo == Helpers.Enumerator.IonicRptType.Comercial.ToString())
                 {
@@ -386,14 +379,11 @@ namespace BridaRia.Controllers
         [Route("api/ionicreports/inventario/{tipoInfraestructura}/{strIdSucursal}")]
         public List<IonicRptInventario> GetInventario(string tipoInfraestructura, string strIdSucursal)
         {
-            Company objCompany;
             Negocio.Base.IonicRptInventario objConn;
             List<IonicRptInventario> objInventario;
             try
             {
-                objCompany = new Negocio.Base.Company().Search();
                 objConn = new Negocio.Base.IonicRptInventario();
-                objInventario = new List<Entidades.Reports.IonicRptInventario>();
 
                 if (tipoInfraestructura.Equals(Helpers.Enumerator.IonicRptInfraestructura.Local.ToString()))
                 {

@@ -64,8 +64,7 @@ namespace BridaRia.Controllers
             try
             {
                 var libroCompras = new Negocio.Base.LibroCompras();
-                var listLibroCompras = new List<LibroCompras>();
-                listLibroCompras = libroCompras.GetLibroComprasForSync();
+                var listLibroCompras = libroCompras.GetLibroComprasForSync();
                 if (listLibroCompras != null)
                     return listLibroCompras;
                 else

@@ -65,8 +65,7 @@ namespace BridaRia.Controllers
             try
             {
                 var libroVentas = new Negocio.Base.LibroVentas();
-                var listLibroVentas = new List<LibroVentas>();
-                listLibroVentas = libroVentas.GetLibroVentasForSync();
+                var listLibroVentas = libroVentas.GetLibroVentasForSync();
                 if (listLibroVentas != null)
                     return listLibroVentas;
                 else

@@ -20,9 +20,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.ListaPrecioProducto Listares = new Negocio.Base.ListaPrecioProducto();
-                List<Entidades.Base.ListaPrecioProducto> lst = new List<Entidades.Base.ListaPrecioProducto>();
-
-                lst = Listares.ListAll();
+                List<Entidades.Base.ListaPrecioProducto> lst = Listares.ListAll();
                 if (lst != null)
                 {
                     return lst;
@@ -52,13 +50,12 @@ namespace BridaRia.Controllers
         public HttpResponseMessage GetListasPorAlmacen(string imei)
         {
             HttpResponseMessage rsp = null;
-            string user = RequestContext.Principal.Identity.Name;
             try
             {
                 Entidades.Base.ParametroMobil parametro = new Negocio.Base.ParametroMobil().searchAllofDefault(imei);
                 Negocio.Base.ListaPrecioProducto Listares = new Negocio.Base.ListaPrecioProducto();
-                List<Entidades.Base.ListaPrecioProducto> lstP = new List<Entidades.Base.ListaPrecioProducto>();
-                List<Entidades.Base.ListaPrecioProducto> lstG = new List<Entidades.Base.ListaPrecioProducto>();
+                List<Entidades.Base.ListaPrecioProducto> lstP;
+                List<Entidades.Base.ListaPrecioProducto> lstG;
                 if (parametro.IdAlmacenP == parametro.IdAlmacenV)
                 {
                     lstP = Listares.listAllByIdAlmacen(parametro.IdAlmacenP);
@@ -75,11 +72,9 @@ namespace BridaRia.Controllers
 
                 }
 
-                List<Entidades.Base.ListaPrecioProducto> lst = lstP;
-
-                if (lst != null)
+                if (lstP != null)
                 {
-                    rsp = Request.CreateResponse(HttpStatusCode.OK, lst);
+                    rsp = Request.CreateResponse(HttpStatusCode.OK, lstP);
 
                 }
                 else
@@ -106,8 +101,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Product product = new Negocio.Base.Product();
-                Entidades.Base.Product res = new Entidades.Base.Product();
-                res = product.SearchById(id);
+                Entidades.Base.Product res = product.SearchById(id);
                 if (res != null)
                 {
                     return res;

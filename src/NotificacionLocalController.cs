@@ -22,8 +22,6 @@ namespace BridaRia.Controllers
             {
                 objDatos = new Negocio.Base.ParametroMobil().searchAllofDefault(imei);
                 objConn = new Negocio.Base.NotificacionLocal();
-                objNotificacion = new List<Entidades.Base.NotificacionLocal>();
-
                 objNotificacion = objDatos == null ? null : objConn.GetNotificacionesByUsuario(objDatos.IdUsuario, tipo);
 
                 if (objNotificacion != null)
@@ -59,8 +57,6 @@ namespace BridaRia.Controllers
             {
                 objDatos = new Negocio.Base.ParametroMobil().searchAllofDefault(imei);
                 objConn = new Negocio.Base.NotificacionLocal();
-                objNotificacion = new List<Entidades.Base.NotificacionLocal>();
-
                 objNotificacion = objDatos == null ? null : objConn.GetNotificacionesByUsuario(objDatos.IdUsuario);
 
                 if (objNotificacion != null)

@@ -15,8 +15,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.ParametroMobil ParametroMobilNoGetEnt = new Negocio.Base.ParametroMobil();
-                ParametroMobil objParametroMobil = new ParametroMobil();
-                objParametroMobil = ParametroMobilNoGetEnt.searchAllofDefault(id);
+                ParametroMobil objParametroMobil = ParametroMobilNoGetEnt.searchAllofDefault(id);
                 if (objParametroMobil != null)
                     return objParametroMobil;
                 var message = string.Format("No existen registros");

@@ -27,8 +27,6 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.PedidoMobil obj = new Negocio.Base.PedidoMobil();
-                List<PedidoMovil> pedidos = new List<PedidoMovil>();
-
                 return obj.listByMap(vendedor, estado, fechaInicio, fechaFin,
                         new Enum[]
                         {
@@ -58,8 +56,6 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.PedidoMobil obj = new Negocio.Base.PedidoMobil();
-                List<PedidoMovil> pedidos = new List<PedidoMovil>();
-
                 return obj.listByMapAnalitico(fechaInicio, fechaFin,
                         new Enum[]
                         {
@@ -90,8 +86,6 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.PedidoMobil obj = new Negocio.Base.PedidoMobil();
-                List<PedidoMovil> pedidos = new List<PedidoMovil>();
-
                 return obj.listByMapTransportista(vendedor, estado, fechaInicio, fechaFin,
                         new Enum[]
                         {
@@ -123,8 +117,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.PedidoMobil obj = new Negocio.Base.PedidoMobil();
-                List<PedidoMovil> pedidos = new List<PedidoMovil>();
-                pedidos = obj.listByTransportista(Imei, new Enum[]
+                List<PedidoMovil> pedidos = obj.listByTransportista(Imei, new Enum[]
                                 {
                                     relPedidoMovil.Distribuidor,
                                     relDetPedidoMovil.Producto
@@ -190,11 +183,9 @@ namespace BridaRia.Controllers
                 RenderingResult result = reportProcessor.RenderReport("PDF", instanceReportSource, null);
                 string fileName = result.DocumentName + "." + result.Extension;
 
-                MemoryStream ms = new MemoryStream(result.DocumentBytes);
-
                 var response = new HttpResponseMessage(HttpStatusCode.OK)
                 {
-                    Content = new ByteArrayContent(ms.ToArray())
+                    Content = new ByteArrayContent(result.DocumentBytes)
                 };
                 response.Content.Headers.ContentDisposition =
                     new ContentDispositionHeaderValue("attachment")
@@ -252,11 +243,9 @@ namespace BridaRia.Controllers
 
                 string fileName = result.DocumentName + "." + result.Extension;
 
-                MemoryStream ms = new MemoryStream(result.DocumentBytes);
-
                 var response = new HttpResponseMessage(HttpStatusCode.OK)
                 {
-                    Content = new ByteArrayContent(ms.ToArray())
+                    Content = new ByteArrayContent(result.DocumentBytes)
                 };
                 response.Content.Headers.ContentDisposition =
                     new ContentDispositionHeaderValue("attachment")
@@ -323,11 +312,9 @@ namespace BridaRia.Controllers
 
                 string fileName = result.DocumentName + "." + result.Extension;
 
-                MemoryStream ms = new MemoryStream(result.DocumentBytes);
-
                 var response = new HttpResponseMessage(HttpStatusCode.OK)
                 {
-                    Content = new ByteArrayContent(ms.ToArray())
+                    Content = new ByteArrayContent(result.DocumentBytes)
                 };
                 response.Content.Headers.ContentDisposition =
                     new ContentDispositionHeaderValue("attachment")

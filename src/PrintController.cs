@@ -86,23 +86,14 @@ namespace BridaRia.Controllers
             {
                 if (ModelState.IsValid)
                 {
-                    Negocio.Base.PedidoFood ProductNoBu = new Negocio.Base.PedidoFood();
-
-                    PedidoFood objP = new PedidoFood();
                     List<ProductLocal> objList = new List<ProductLocal>();
-                    Negocio.Base.DetPedidoFood objDet = new Negocio.Base.DetPedidoFood();
-
-                    objP = objOrder;
-
-                    List<RptPedidoFood> objLstD = new List<RptPedidoFood>();
         
                     try
                     {
                         Negocio.Base.ProductLocal ProductLocalBu = new Negocio.Base.ProductLocal();
-                        foreach (var item in objP.CollectionDetailOrder)
+                        foreach (var item in objOrder.CollectionDetailOrder)
                         {
-                            ProductLocal objPLocal = new ProductLocal();
-                            objPLocal = ProductLocalBu.SearchById(item.IdProducto.ToString());
+                            ProductLocal objPLocal = ProductLocalBu.SearchById(item.IdProducto.ToString());
                             objList.Add(objPLocal);
                         }
                     }
@@ -122,17 +113,17 @@ namespace BridaRia.Controllers
                         {
                             objLstDy = new List<RptPedidoFood>();
 
-                            foreach (var detObject in objP.CollectionDetailOrder)
+                            foreach (var detObject in objOrder.CollectionDetailOrder)
                             {
 
                                 ProductLocal objProduct = objList.Where(objLocal => objLocal.IdProducto == detObject.IdProducto & objLocal.Impresora == objImpresora).FirstOrDefault();
                                 if (objProduct != null)
                                 {
                                     RptPedidoFood RptPedidoFood = new RptPedidoFood();
-                                    RptPedidoFood.IdPedido = objP.IdPedido;
+                                    RptPedidoFood.IdPedido = objOrder.IdPedido;
                                     RptPedidoFood.Fecha = DateTime.Now;
                                     RptPedidoFood.Descripcion = detObject.Descripcion;
-                                    RptPedidoFood.IdVendedor = objP.IdVendedor;
+                                    RptPedidoFood.IdVendedor = objOrder.IdVendedor;
                                     RptPedidoFood.Cantidad = detObject.Cantidad;
                                     RptPedidoFood.IdProducto = detObject.IdProducto;
                                     RptPedidoFood.DescripcionProducto = objProduct.Descripcion;
@@ -141,7 +132,7 @@ namespace BridaRia.Controllers
                                 }
                             }
                     
-                            RptComanda reprt = new RptComanda(objP, objImpresora, objLstDy);
+                            RptComanda reprt = new RptComanda(objOrder, objImpresora, objLstDy);
 
                         }
                         catch (Exception ex)
@@ -206,22 +197,14 @@ namespace BridaRia.Controllers
                     Company objCompany = new Negocio.Base.Company().Search();
                     ParFacturaLocal objParFactura = new Negocio.Base.ParFacturaLocal().Search();
 
-                    Negocio.Base.PedidoFood ProductNoBu = new Negocio.Base.PedidoFood();
-                    PedidoFood objP = new PedidoFood();
                     List<ProductLocal> objList = new List<ProductLocal>();
-                    Negocio.Base.DetPedidoFood objDet = new Negocio.Base.DetPedidoFood();
-
-                    objP = objOrder;
-
-                    List<RptPedidoFood> objLstD = new List<RptPedidoFood>();
 
                     try
                     {
                         Negocio.Base.ProductLocal ProductLocalBu = new Negocio.Base.ProductLocal();
-                        foreach (var item in objP.CollectionDetailOrder)
+                        foreach (var item in objOrder.CollectionDetailOrder)
                         {
-                            ProductLocal objPLocal = new ProductLocal();
-                            objPLocal = ProductLocalBu.SearchById(item.IdProducto.ToString());
+                            ProductLocal objPLocal = ProductLocalBu.SearchById(item.IdProducto.ToString());
                             objList.Add(objPLocal);
                         }
                     }
@@ -244,18 +227,18 @@ namespace BridaRia.Controllers
                         {
                             objLstDy = new List<RptPedidoFood>();
 
-                            foreach (var detObject in objP.CollectionDetailOrder)
+                            foreach (var detObject in objOrder.CollectionDetailOrder)
                             {
 
                                 ProductLocal objProduct = objList.Where(objLocal => objLocal.IdProducto == detObject.IdProducto).FirstOrDefault();
                                 if (objProduct != null)
                                 {
                                     RptPedidoFood RptPedidoFood = new RptPedidoFood();
-                                    RptPedidoFood.IdPedido = objP.IdPedido;
+                                    RptPedidoFood.IdPedido = objOrder.IdPedido;
                            
                                     RptPedidoFood.Fecha = DateTime.Now;
                                     RptPedidoFood.Descripcion = detObject.Descripcion;
-                                    RptPedidoFood.IdVendedor = objP.IdVendedor;
+                                    RptPedidoFood.IdVendedor = objOrder.IdVendedor;
                                     RptPedidoFood.Cantidad = detObject.Cantidad;
                                     RptPedidoFood.Precio = detObject.Precio;
                                     RptPedidoFood.IdProducto = detObject.IdProducto;
@@ -265,7 +248,7 @@ namespace BridaRia.Controllers
                                 }
                             }
 
-                            RptCuenta reprt = new RptCuenta(objParFactura, objCompany, objP, impresora, objLstDy);
+                            RptCuenta reprt = new RptCuenta(objParFactura, objCompany, objOrder, impresora, objLstDy);
                         }
                         catch (Exception ex)
                         {

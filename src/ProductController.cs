@@ -18,8 +18,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Product ProductNoGetEnt = new Negocio.Base.Product();
-                List<Product> objLstProducts = new List<Product>();
-                objLstProducts = ProductNoGetEnt.listAll();
+                List<Product> objLstProducts = ProductNoGetEnt.listAll();
                 if (objLstProducts != null)
                     return objLstProducts;
                 var message = string.Format("No existen registros");
@@ -48,12 +47,8 @@ namespace BridaRia.Controllers
             {
                 ParametroMobil objParMobil = new Negocio.Base.ParametroMobil().searchByIdVendedor(IdVendedor);
                 Negocio.Base.Product ProductNoGetEnt = new Negocio.Base.Product();
-                List<Product> objLstProducts = new List<Product>();
-                List<Product> objLstProducts2 = new List<Product>();
-
-
-                objLstProducts = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenP);
-                objLstProducts2 = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenV);
+                List<Product> objLstProducts = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenP);
+                List<Product> objLstProducts2 = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenV);
 
                 if (objLstProducts == null) objLstProducts = objLstProducts2; else if (objLstProducts2 != null) objLstProducts.AddRange(objLstProducts2);
                 
@@ -91,9 +86,7 @@ namespace BridaRia.Controllers
 
                 Negocio.Base.Product ProductNoGetEnt = new Negocio.Base.Product();
                 ParametroMobil objParMobil = new Negocio.Base.ParametroMobil().searchAllofDefault(imei);
-                List<Product> objLstProducts = new List<Product>();
-
-                objLstProducts = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenP);
+                List<Product> objLstProducts = ProductNoGetEnt.listByAlmacen(objParMobil.IdAlmacenP);
 
                 if (objLstProducts != null)
                     return objLstProducts;
@@ -122,8 +115,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Product ProductNoGetEnt = new Negocio.Base.Product();
-                Product objProduct = new Product();
-                objProduct = ProductNoGetEnt.SearchById(condition);
+                Product objProduct = ProductNoGetEnt.SearchById(condition);
                 if (objProduct != null)
                     return objProduct;
                 var message = string.Format("No existen registros");

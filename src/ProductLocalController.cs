@@ -21,8 +21,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.ProductLocal product_Negocio = new Negocio.Base.ProductLocal();
-                List<Entidades.Base.ProductLocal> lstProducts = new List<Entidades.Base.ProductLocal>();
-                lstProducts = product_Negocio.lstProducts("1");
+                List<Entidades.Base.ProductLocal> lstProducts = product_Negocio.lstProducts("1");
 
                 if (lstProducts != null)
                 {
@@ -42,7 +41,7 @@ namespace BridaRia.Controllers
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)
                     {
-                        Content = JsonContent.instance((Utils.getMessage(ex))),
+                        Content = JsonContent.instance(Utils.getMessage(ex)),
                         ReasonPhrase = "Server Error"
                     }
                 );
@@ -59,8 +58,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Product Product_Negocio = new Negocio.Base.Product();
-                Entidades.Base.Product entProduct = new Entidades.Base.Product();
-                entProduct = Product_Negocio.SearchById(condition);
+                Entidades.Base.Product entProduct = Product_Negocio.SearchById(condition);
                 if (entProduct != null)
                 {
                     return entProduct;
@@ -79,7 +77,7 @@ namespace BridaRia.Controllers
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)
                     {
-                        Content = JsonContent.instance((Utils.getMessage(ex))),
+                        Content = JsonContent.instance(Utils.getMessage(ex)),
                         ReasonPhrase = "Server Error"
                     }
                 );
@@ -128,7 +126,7 @@ namespace BridaRia.Controllers
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.NotFound)
                     {
-                        Content = JsonContent.instance((ex.Message)),
+                        Content = JsonContent.instance(ex.Message),
                         ReasonPhrase = "Not Found"
                     }
                 );

@@ -21,8 +21,8 @@ namespace BridaRia.Controllers
             {
                 Entidades.Base.ParametroMobil parametrosVendedors = new Negocio.Base.ParametroMobil().searchAllofDefault(IdVendedor);
                 Stock _stock = new Negocio.Distribucion.Stock();
-                List<Entidades.Distribucion.Stock> listVendedorStock = new List<Entidades.Distribucion.Stock>();
-                List<Entidades.Distribucion.Stock> listAlmacenStock = new List<Entidades.Distribucion.Stock>();
+                List<Entidades.Distribucion.Stock> listVendedorStock;
+                List<Entidades.Distribucion.Stock> listAlmacenStock;
                 if (parametrosVendedors.IdAlmacenP == parametrosVendedors.IdAlmacenV)
                 {
                     listVendedorStock = _stock.GetStock(parametrosVendedors.IdAlmacenP);

@@ -16,8 +16,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Sucursal DatosSucursal = new Negocio.Base.Sucursal();
-                List<Entidades.Base.Sucursal> Sucursal = new List<Entidades.Base.Sucursal>();
-                Sucursal = DatosSucursal.GetSucursales();
+                List<Entidades.Base.Sucursal> Sucursal = DatosSucursal.GetSucursales();
 
                 if (Sucursal != null)
                     return Sucursal;

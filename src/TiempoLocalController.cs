@@ -21,7 +21,6 @@ namespace BridaRia.Controllers
             try
             {
                 objConn = new Negocio.Base.TiempoLocal();
-                objTiempos = new List<Entidades.Base.TiempoLocal>();
                 objTiempos = objConn.GetTiemposLocal();
                 if (objTiempos != null)
                     return objTiempos;

@@ -21,7 +21,6 @@ namespace BridaRia.Controllers
             try
             {
                 objConn = new Negocio.Distribucion.Transportista();
-                objTransportistas = new List<Entidades.Distribucion.Transportista>();
                 objTransportistas = objConn.ListTransportistas();
                 if (objTransportistas != null)
                     return objTransportistas;

@@ -25,8 +25,7 @@ namespace BridaRia.Controllers
             {
                 Entidades.Base.ParametroMobil parametro = new Negocio.Base.ParametroMobil().searchByIdVendedor(IdVendedor);
                 Negocio.Distribucion.Traspaso trans = new Negocio.Distribucion.Traspaso();
-                List<Entidades.Distribucion.Traspaso> lst = new List<Entidades.Distribucion.Traspaso>();
-                lst = trans.ListByAlmacen(parametro.IdAlmacenV, relTraspaso.cDetTraspaso);
+                List<Entidades.Distribucion.Traspaso> lst = trans.ListByAlmacen(parametro.IdAlmacenV, relTraspaso.cDetTraspaso);
                 if (lst != null)
                 {
                     rsp = Request.CreateResponse(HttpStatusCode.OK, lst);
@@ -113,7 +112,6 @@ namespace BridaRia.Controllers
             {
                 if (ModelState.IsValid)
                 {
-                    Negocio.Base.Company cmpdt = new Negocio.Base.Company();
                     Negocio.Distribucion.Traspaso objNegTraspaso = new Negocio.Distribucion.Traspaso();
                     objTraspaso.statusType = StatusType.rConsolidarMovil;
                     try

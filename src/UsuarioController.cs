@@ -110,13 +110,11 @@ namespace BridaRia.Controllers
             {
                 try
                 {
-                    Entidades.Seguridad.Usuario Users = user;
-
-                    if (Users != null && Users.idUsuario.Length > 0 && new Negocio.Base.Usuario().Login(Users.idUsuario, Users.password) != null)
+                    if (user != null && user.idUsuario.Length > 0 && new Negocio.Base.Usuario().Login(user.idUsuario, user.password) != null)
                     {
                         string txtTime = ConfigurationManager.AppSettings["SessionExpirationTime"];
-                        var response = Request.CreateResponse(HttpStatusCode.Created, Users.idUsuario.ToString());
-                        response.Headers.Add("X-Token",Encoder.encode64("SYTATRA-1-" + Users.idUsuario + "-" + DateTime.Now.AddMinutes(double.Parse(txtTime)).ToString("yyyy/MM/dd HH:mm:ss")));
+                        var response = Request.CreateResponse(HttpStatusCode.Created, user.idUsuario);
+                        response.Headers.Add("X-Token",Encoder.encode64("SYTATRA-1-" + user.idUsuario + "-" + DateTime.Now.AddMinutes(double.Parse(txtTime)).ToString("yyyy/MM/dd HH:mm:ss")));
                         return response;
                     }
                     else

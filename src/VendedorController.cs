@@ -22,8 +22,7 @@ namespace BridaRia.Controllers
             try
             {
                 Vendedor Vendedor_Negocio = new Vendedor();
-                VendedorDistribucion entVendedor = new VendedorDistribucion();
-                entVendedor = Vendedor_Negocio.Search(id);
+                VendedorDistribucion entVendedor = Vendedor_Negocio.Search(id);
                 if (entVendedor != null)
                 {
                     return entVendedor;
@@ -42,7 +41,7 @@ namespace BridaRia.Controllers
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)
                     {
-                        Content = JsonContent.instance((Utils.getMessage(ex))),
+                        Content = JsonContent.instance(Utils.getMessage(ex)),
                         ReasonPhrase = "Server Error"
                     }
                 );
@@ -59,8 +58,7 @@ namespace BridaRia.Controllers
             try
             {
                 Vendedor Vendedor_Negocio = new Vendedor();
-                VendedorDistribucion entVendedor = new VendedorDistribucion();
-                entVendedor = Vendedor_Negocio.SearchByImei(imei);
+                VendedorDistribucion entVendedor = Vendedor_Negocio.SearchByImei(imei);
                 if (entVendedor != null)
                 {
                     return entVendedor;
@@ -79,7 +77,7 @@ namespace BridaRia.Controllers
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)
                     {
-                        Content = JsonContent.instance((Utils.getMessage(ex))),
+                        Content = JsonContent.instance(Utils.getMessage(ex)),
                         ReasonPhrase = "Server Error"
                     }
                 );
@@ -94,8 +92,7 @@ namespace BridaRia.Controllers
             try
             {
                 Vendedor Vendedor_Negocio = new Vendedor();
-                List<VendedorDistribucion> entLstVendedor = new List<VendedorDistribucion>();
-                entLstVendedor = Vendedor_Negocio.ListVendedores();
+                List<VendedorDistribucion> entLstVendedor = Vendedor_Negocio.ListVendedores();
                 if (entLstVendedor != null)
                 {
                     return entLstVendedor;
@@ -114,7 +111,7 @@ namespace BridaRia.Controllers
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)
                     {
-                        Content = JsonContent.instance((Utils.getMessage(ex))),
+                        Content = JsonContent.instance(Utils.getMessage(ex)),
                         ReasonPhrase = "Server Error"
                     }
                 );
@@ -129,8 +126,7 @@ namespace BridaRia.Controllers
             try
             {
                 Vendedor Vendedor_Negocio = new Vendedor();
-                List<VendedorDistribucion> entLstVendedor = new List<VendedorDistribucion>();
-                entLstVendedor = Vendedor_Negocio.SearchBySucursal(sucursal);
+                List<VendedorDistribucion> entLstVendedor = Vendedor_Negocio.SearchBySucursal(sucursal);
                 if (entLstVendedor != null)
                 {
                     return entLstVendedor;
@@ -149,7 +145,7 @@ namespace BridaRia.Controllers
                 throw new HttpResponseException(
                     new HttpResponseMessage(HttpStatusCode.InternalServerError)
                     {
-                        Content = JsonContent.instance((Utils.getMessage(ex))),
+                        Content = JsonContent.instance(Utils.getMessage(ex)),
                         ReasonPhrase = "Server Error"
                     }
                 );

@@ -20,8 +20,7 @@ namespace BridaRia.Controllers
             try
             {
                 Negocio.Base.Zonas objNegZonas = new Negocio.Base.Zonas();
-                List<Entidades.Base.Zonas> lst = new List<Entidades.Base.Zonas>();
-                lst = objNegZonas.GetZonas();
+                List<Entidades.Base.Zonas> lst = objNegZonas.GetZonas();
                 if (lst != null)
                 {
                     return lst;

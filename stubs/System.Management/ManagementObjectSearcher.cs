@@ -41,7 +41,7 @@ namespace System.Management
             var names = Directory.Exists(spool) ? Directory.GetDirectories(spool).Select(Path.GetFileName).OrderBy(n => n).ToList() : new List<string>();
             return names.Select((name, i) => new ManagementBaseObject(new Dictionary<string, object>
             {
-                { "Name", name }, { "Status", "OK" }, { "Default", i == 0 }, { "Network", true }, { "Availability", null }, { "PrinterStatus", 3 }
+                { "Name", name }, { "Default", i == 0 }, { "Network", true }
             })).ToList();
         }
     }
