@@ -6,7 +6,6 @@ using ReportsTelerik.Distribucion;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
